@@ -1,0 +1,7 @@
+namespace Example
+{
+    public static class DemoScene
+    {
+        public static void Build() { }
+    }
+}

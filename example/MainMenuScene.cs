@@ -1,0 +1,7 @@
+namespace Example
+{
+    public static class MainMenuScene
+    {
+        public static void Build() { }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Example
+{
+    public static class MinesLevelScene
+    {
+        public static void Build() { }
+    }
+}
