@@ -137,7 +137,7 @@ public class CameraControllerFighLevel : MonoBehaviour {
     {
         targetPos = this.transform.position;
 
-        if (LevelConfig.instance.currMode == gameMode.campaign)
+        if (LevelConfig.instance.currMode == LevelConfig.GAME_MODE.GAME_MODE_NORMAL)
         {
             // Campaign keeps the view between the level bounds; other modes track the target
             // freely.

@@ -51,7 +51,7 @@ public class GirlFollower : MonoBehaviour
             case GIRL_STATE.IDLE:
             case GIRL_STATE.WALK:
             case GIRL_STATE.RUN:
-                if (player.dir == PlayerController.PLAYER_DIR.DIR_LEFT)
+                if (player.dir == Constants.PLAYER_DIR.DIR_LEFT)
                 {                    
                     // Target sits 5 units behind the hero's facing side; only x follows, y and z
                     // stay from Start.
@@ -67,7 +67,7 @@ public class GirlFollower : MonoBehaviour
                 // the distance.
                 if (Vector3.Distance(this.transform.position, targetPos) == 0.0f)
                 {
-                    if (player.dir == PlayerController.PLAYER_DIR.DIR_LEFT)
+                    if (player.dir == Constants.PLAYER_DIR.DIR_LEFT)
                     {
                         isLeft = true;
                     }

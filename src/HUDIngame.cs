@@ -2,7 +2,6 @@ using System.Collections;
 using System;
 using UnityEngine;
 using UnityEngine.UI;
-using AssemblyCSharp;
 
 /// <summary>
 /// Drives the in-game end, pause, life-alert and rate screens; every menu button routes through

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using AssemblyCSharp;
 
 /// <summary>
 /// Reads left/right touch input, drives the off-screen enemy arrows, the level timer, the enemy

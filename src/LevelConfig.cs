@@ -8,6 +8,7 @@ public class LevelConfig : MonoBehaviour
     {
         GAME_MODE_NORMAL,               // Game play mode: Normal
         GAME_MODE_TIME_FIGHT,           // Game play mode: Time Fight        
+        GAME_MODE_SURVIVAL,             // Game play mode: Survival
     }
 
     public GAME_MODE currMode;          // Current game play mode

@@ -36,7 +36,7 @@ public class PushPullScript : MonoBehaviour
         // player moving from 3.0 to 3.2 shifts the box by 0.2.
         if (character.boxPush)
         {
-            AudioSfx.pushingWoddenBlock = isWoodenBlock;
+            SoundHandler.isPushPullWodden = isWoodenBlock;
             targetPos = transform.position;
             targetPos.x += currPos - prePos;
             transform.position = targetPos;
@@ -47,7 +47,7 @@ public class PushPullScript : MonoBehaviour
         }
         if (character.boxPull)
         {
-            AudioSfx.pushingWoddenBlock = isWoodenBlock;
+            SoundHandler.isPushPullWodden = isWoodenBlock;
             if (character.facingRight)
             {
                 targetVelocity.x = 0.1f;

@@ -134,7 +134,7 @@ public class Tile : MonoBehaviour {
 
 	void ChangeDaldetraTexture()
 	{
-		_CharcterMovementInastance.ApplyBlackTextureToDaldetra();
+		_CharcterMovementInastance.ApplyBlackTextureToSalman();
 	}
 
 	void GameOver()

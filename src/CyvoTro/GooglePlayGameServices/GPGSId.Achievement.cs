@@ -1,0 +1,12 @@
+namespace CyvoTro.GooglePlayGameServices
+{
+    public static partial class GPGSId
+    {
+        /// <summary>
+        /// The game's achievements; it has none yet.
+        /// </summary>
+        public enum Achievement
+        {
+        }
+    }
+}

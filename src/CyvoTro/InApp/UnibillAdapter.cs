@@ -1,0 +1,62 @@
+namespace CyvoTro.InApp
+{
+    using UnityEngine;
+
+    /// <summary>
+    /// Buys items through the billing service. Only a completed purchase gives the item: MACE_3
+    /// refills the lives. A failed (unpaid) purchase changes nothing.
+    /// </summary>
+    public class UnibillAdapter : MonoBehaviour
+    {
+        private static UnibillAdapter sInstance;
+
+        // Finds the adapter in the loaded scenes or creates a persistent one.
+        public static UnibillAdapter Instance
+        {
+            get
+            {
+                if (sInstance == null)
+                {
+                    sInstance = FindObjectOfType<UnibillAdapter>();
+                    if (sInstance == null)
+                    {
+                        sInstance = new GameObject("UnibillAdapter").AddComponent<UnibillAdapter>();
+                    }
+                    DontDestroyOnLoad(sInstance.gameObject);
+                }
+                return sInstance;
+            }
+        }
+
+        void Awake()
+        {
+            Unibiller.onPurchaseCompleted += OnPurchaseCompleted;
+            Unibiller.onPurchaseFailed += OnPurchaseFailed;
+        }
+
+        void OnDestroy()
+        {
+            Unibiller.onPurchaseCompleted -= OnPurchaseCompleted;
+            Unibiller.onPurchaseFailed -= OnPurchaseFailed;
+        }
+
+        public void InitPurchase(Purchase.Items item)
+        {
+            Unibiller.initiatePurchase(item.ToString());
+        }
+
+        void OnPurchaseCompleted(string itemId)
+        {
+            Debug.Log("Purchase completed: " + itemId);
+            if (itemId == Purchase.Items.MACE_3.ToString())
+            {
+                LifeManager.Instance.RefillLives();
+            }
+        }
+
+        void OnPurchaseFailed(string itemId)
+        {
+            Debug.Log("Purchase failed: " + itemId);
+        }
+    }
+}

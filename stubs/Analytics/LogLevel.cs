@@ -1,0 +1,13 @@
+// Stand-in for the analytics plugin's log level (namespace Analytics).
+namespace Analytics
+{
+    public enum LogLevel
+    {
+        All,
+        Debug,
+        Info,
+        Warn,
+        Error,
+        None
+    }
+}

@@ -1,0 +1,21 @@
+// Stand-in for the Unity engine API (UnityEngine): Screen, a display whose size the host sets.
+namespace UnityEngine
+{
+    public enum ScreenOrientation
+    {
+        Unknown = 0,
+        Portrait = 1,
+        PortraitUpsideDown = 2,
+        LandscapeLeft = 3,
+        LandscapeRight = 4,
+        AutoRotation = 5,
+        Landscape = 3
+    }
+
+    public static class Screen
+    {
+        public static int width { get; set; } = 800;    // host: settable
+        public static int height { get; set; } = 480;   // host: settable
+        public static ScreenOrientation orientation { get; set; } = ScreenOrientation.LandscapeLeft;
+    }
+}
