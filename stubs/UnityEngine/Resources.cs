@@ -16,7 +16,7 @@ namespace UnityEngine
             foreach (string file in Directory.GetFiles(dir, Path.GetFileName(full) + ".*"))
             {
                 string ext = Path.GetExtension(file).ToLowerInvariant();
-                if (ext == ".png" || ext == ".jpg" || ext == ".jpeg" || ext == ".tga" || ext == ".psd")
+                if (ext == ".png" || ext == ".svg" || ext == ".jpg" || ext == ".jpeg" || ext == ".tga" || ext == ".psd")
                 {
                     Texture2D tex = new Texture2D(2, 2);
                     tex.name = Path.GetFileName(path);
