@@ -29,6 +29,9 @@ namespace Example
                     ?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "GameData");
             Directory.CreateDirectory(dataDir);
             EngineHost.Reset(dataDir);
+            // The device: a back and a front camera, and what the screen shows.
+            WebCamTexture.hostDevices = new[] { new WebCamDevice("Back Camera", false), new WebCamDevice("Front Camera", true) };
+            Texture2D.hostFramebuffer = new Texture2D(Screen.width, Screen.height);
             Scenes.RegisterAll();
             EngineHost.LoadScene("StartUpScene");
             EngineHost.Step(Frame);
@@ -111,7 +114,7 @@ namespace Example
         {
             foreach (Button b in UnityEngine.Object.FindObjectsOfType<Button>())
             {
-                if (b.name == name && b.gameObject.activeInHierarchy && b.interactable)
+                if (b.name == name && b.isActiveAndEnabled && b.interactable)
                 {
                     b.onClick.Invoke();
                     EngineHost.Step(Frame);

@@ -15,7 +15,11 @@ public class SettingScreen_Controller : MonoBehaviour
 
     void Awake()
     {
-        instance = this;
+        // The menu canvas persists; the copy a reloaded menu scene makes (and destroys) must not take over.
+        if (instance == null)
+        {
+            instance = this;
+        }
     }
 
     public void SoundToggle()

@@ -226,7 +226,7 @@ namespace UnityEngine
                 if (go.destroyed) continue;
                 foreach (Component c in go.components.ToArray())
                 {
-                    if (!c.live || c.started || c.destroyed) continue;
+                    if (!c.live || c.started || c.destroyed || Doomed(c)) continue;
                     c.started = true;
                     MethodInfo m = Method(c.GetType(), "Start");
                     if (m == null) continue;
@@ -234,6 +234,15 @@ namespace UnityEngine
                     if (r is IEnumerator routine && c is MonoBehaviour mb) mb.StartCoroutine(routine);
                 }
             }
+        }
+
+        // A component whose object is already set to be destroyed (e.g. a singleton's copy in Awake) never starts, as in the engine.
+        static bool Doomed(Component c)
+        {
+            if (destroyQueue.Contains(c)) return true;
+            for (Transform t = c.transform; t != null; t = t.parent)
+                if (destroyQueue.Contains(t.gameObject)) return true;
+            return false;
         }
 
         static void CallAll(string name)
