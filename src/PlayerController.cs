@@ -700,6 +700,7 @@ using UnityEngine;
             // level.
             if (HUDIngame.instance != null) {
                 HUDIngame.instance.LevelFailed();
+                this.enabled = false;
             //restart the game, go back to menu in old version.
            } else {
                 Application.LoadLevel("Level_Salaman_Temple");
