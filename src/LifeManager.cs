@@ -1,4 +1,5 @@
 using UnityEngine;
+using Analytics;
 using System;
 
 /// <summary>
@@ -6,7 +7,7 @@ using System;
 /// NewLifeInterval minutes of real time. Both the count and the time of the next life are kept in
 /// PlayerPrefs, so lives come back while the game is closed.
 /// </summary>
-public class LifeManager : MonoBehaviour
+public class LifeManager : MonoSingleton<LifeManager>
 {
     public const int MaxLives = 5;
     private const string KEY_LIVES = "Lives";
@@ -15,25 +16,6 @@ public class LifeManager : MonoBehaviour
     // Minutes one life takes to come back.
     public int NewLifeInterval = 30;
 
-    private static LifeManager sInstance;
-
-    // Finds the LifeManager in the loaded scenes or creates a persistent one.
-    public static LifeManager Instance
-    {
-        get
-        {
-            if (sInstance == null)
-            {
-                sInstance = FindObjectOfType<LifeManager>();
-                if (sInstance == null)
-                {
-                    sInstance = new GameObject("LifeManager").AddComponent<LifeManager>();
-                }
-                DontDestroyOnLoad(sInstance.gameObject);
-            }
-            return sInstance;
-        }
-    }
 
     public int AvailableLives
     {

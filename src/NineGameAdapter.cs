@@ -1,4 +1,5 @@
 using UnityEngine;
+using Analytics;
 using System.Collections.Generic;
 using NameSpace.MiniJSON;
 
@@ -6,31 +7,12 @@ using NameSpace.MiniJSON;
 /// Starts the payment SDK with the app's id and keys, packed into one JSON object as Demo's
 /// InitSDK does.
 /// </summary>
-public class NineGameAdapter : MonoBehaviour
+public class NineGameAdapter : MonoSingleton<NineGameAdapter>
 {
     public string AppId = "YOUR_APP_ID";
     public string PriKey = "YOUR_PRIVATE_KEY";
     public string PubKey = "YOUR_PUBLIC_KEY";
 
-    private static NineGameAdapter sInstance;
-
-    // Finds the adapter in the loaded scenes or creates a persistent one.
-    public static NineGameAdapter Instance
-    {
-        get
-        {
-            if (sInstance == null)
-            {
-                sInstance = FindObjectOfType<NineGameAdapter>();
-                if (sInstance == null)
-                {
-                    sInstance = new GameObject("NineGameAdapter").AddComponent<NineGameAdapter>();
-                }
-                DontDestroyOnLoad(sInstance.gameObject);
-            }
-            return sInstance;
-        }
-    }
 
     public void initSDK()
     {

@@ -2,12 +2,13 @@ namespace CyvoTro.GooglePlayGameServices
 {
     using UnityEngine;
     using GooglePlayGames;
+    using Analytics;
 
     /// <summary>
     /// Sign-in, leaderboards and achievements through the play games platform, which it makes the
     /// active social platform. IDs are raw strings here; GPGSAdapter_Extention takes GPGSId enums.
     /// </summary>
-    public class GPGSAdapter : MonoBehaviour
+    public class GPGSAdapter : MonoSingleton<GPGSAdapter>
     {
         void Awake()
         {

@@ -1,41 +1,23 @@
 namespace CyvoTro.InApp
 {
     using UnityEngine;
+    using Analytics;
 
     /// <summary>
     /// Buys items through the billing service. Only a completed purchase gives the item: MACE_3
     /// refills the lives. A failed (unpaid) purchase changes nothing.
     /// </summary>
-    public class UnibillAdapter : MonoBehaviour
+    public class UnibillAdapter : MonoSingleton<UnibillAdapter>
     {
-        private static UnibillAdapter sInstance;
-
-        // Finds the adapter in the loaded scenes or creates a persistent one.
-        public static UnibillAdapter Instance
-        {
-            get
-            {
-                if (sInstance == null)
-                {
-                    sInstance = FindObjectOfType<UnibillAdapter>();
-                    if (sInstance == null)
-                    {
-                        sInstance = new GameObject("UnibillAdapter").AddComponent<UnibillAdapter>();
-                    }
-                    DontDestroyOnLoad(sInstance.gameObject);
-                }
-                return sInstance;
-            }
-        }
-
         void Awake()
         {
             Unibiller.onPurchaseCompleted += OnPurchaseCompleted;
             Unibiller.onPurchaseFailed += OnPurchaseFailed;
         }
 
-        void OnDestroy()
+        protected override void OnDestroy()
         {
+            base.OnDestroy();
             Unibiller.onPurchaseCompleted -= OnPurchaseCompleted;
             Unibiller.onPurchaseFailed -= OnPurchaseFailed;
         }
