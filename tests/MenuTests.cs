@@ -23,20 +23,6 @@ namespace Tests
         static string Text(string name) { return EngineHost.Find(name).GetComponent<Text>().text; }
 
         [Fact]
-        public void StartUpLeadsToTheMenuWithSessionAndHomeScreenEvent()
-        {
-            using (GameRun run = new GameRun())
-            {
-                string log = run.Do("wait 11");
-                Assert.Equal("MainMenu", Application.loadedLevelName);
-                Assert.Contains("[Analytics] session started", log);
-                Assert.Contains("Flurry LogEvent Home_Screen", log);
-                Assert.True(Active("MainMenu"));
-                Assert.False(Active("IntroScreen"));
-            }
-        }
-
-        [Fact]
         public void LevelButtonsUnlockBySavedLevelAndShowTheChosenLevelsHighScore()
         {
             using (GameRun run = Menu(("Level_No", 3), ("Level_Salaman_Temple", 1500)))

@@ -6,7 +6,7 @@ namespace Tests
     public class StartUpTests
     {
         [Fact]
-        public void LogoThenIntroAtFiveSecondsThenMainMenuAtTen()
+        public void LogoThenIntroAtFiveSecondsThenMainMenuAtTenWithTheSessionStarted()
         {
             using (GameRun run = new GameRun())
             {
@@ -16,8 +16,12 @@ namespace Tests
                 run.Do("wait 0.2");
                 Assert.True(EngineHost.Find("IntroScreen").activeSelf);
                 Assert.Equal("StartUpScene", Application.loadedLevelName);
-                run.Do("wait 5");
+                string log = run.Do("wait 5");
                 Assert.Equal("MainMenu", Application.loadedLevelName);
+                log += run.Do("wait 1");
+                Assert.Contains("[Analytics] session started", log);
+                Assert.Contains("Flurry LogEvent Home_Screen", log);
+                Assert.True(EngineHost.Find("MainMenu").activeInHierarchy);
             }
         }
     }
