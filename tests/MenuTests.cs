@@ -61,7 +61,7 @@ namespace Tests
         }
 
         [Fact]
-        public void PlayWithNoLifeLeftOpensTheLifeScreenWhosePurchaseStaysUnpaid()
+        public void PlayWithNoLifeLeftOpensTheLifeScreenWhosePurchaseRefillsOnlyWhenPaid()
         {
             using (GameRun run = Menu())
             {
@@ -74,6 +74,9 @@ namespace Tests
                 string log = run.Do("click PurchaseButton");
                 Assert.Contains("Purchase failed: MACE_3", log);
                 Assert.Equal(0, LifeManager.Instance.AvailableLives);
+                Unibiller.hostSetPaid(true);
+                Assert.Contains("Purchase completed: MACE_3", run.Do("click PurchaseButton"));
+                Assert.Equal(5, LifeManager.Instance.AvailableLives);
                 run.Do("click LifeScreen_Back", "wait 0.5");
                 Assert.False(Active("LifeScreen"));
             }
