@@ -4,10 +4,6 @@ namespace Analytics
     public enum LogLevel
     {
         All,
-        Debug,
-        Info,
-        Warn,
-        Error,
         None
     }
 }

@@ -9,9 +9,5 @@ namespace GooglePlayGames
         internal bool signedIn;
 
         public string userName { get { return name; } }
-
-        public string id { get { return signedIn ? "local:" + name : string.Empty; } }
-
-        public bool authenticated { get { return signedIn; } }
     }
 }

@@ -8,14 +8,8 @@ namespace UnityEngine
     {
         internal int hash;
         internal string name;
-        internal float time;
-        internal float stateLength;
 
-        public int shortNameHash { get { return hash; } }
         public int fullPathHash { get { return Animator.StringToHash("Base Layer." + name); } }
-        public int nameHash { get { return fullPathHash; } }
-        public float normalizedTime { get { return time / stateLength; } }
-        public float length { get { return stateLength; } }
 
         public bool IsName(string stateName)
         {
@@ -46,9 +40,7 @@ namespace UnityEngine
 
         // Runtime state, fresh in every instance (a clone starts at the entry state, as in the engine).
         int current = -1;
-        float stateTime;
         readonly Dictionary<int, float> floats = new Dictionary<int, float>();
-        readonly Dictionary<int, int> ints = new Dictionary<int, int>();
         readonly Dictionary<int, bool> bools = new Dictionary<int, bool>();
         readonly List<int> triggers = new List<int>();      // set and not yet consumed, in order
         readonly List<int> requests = new List<int>();      // bools that turned true and name a state
@@ -74,8 +66,6 @@ namespace UnityEngine
 
         public void SetTrigger(string name) { SetTrigger(StringToHash(name)); }
         public void SetTrigger(int id) { if (!triggers.Contains(id)) triggers.Add(id); }
-        public void ResetTrigger(string name) { ResetTrigger(StringToHash(name)); }
-        public void ResetTrigger(int id) { triggers.Remove(id); }
 
         public void SetBool(string name, bool value) { SetBool(StringToHash(name), value); }
         public void SetBool(int id, bool value)
@@ -88,13 +78,6 @@ namespace UnityEngine
 
         public void SetFloat(string name, float value) { SetFloat(StringToHash(name), value); }
         public void SetFloat(int id, float value) { floats[id] = value; }
-        public float GetFloat(string name) { return GetFloat(StringToHash(name)); }
-        public float GetFloat(int id) { float v; floats.TryGetValue(id, out v); return v; }
-
-        public void SetInteger(string name, int value) { SetInteger(StringToHash(name), value); }
-        public void SetInteger(int id, int value) { ints[id] = value; }
-        public int GetInteger(string name) { return GetInteger(StringToHash(name)); }
-        public int GetInteger(int id) { int v; ints.TryGetValue(id, out v); return v; }
 
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
         {
@@ -103,8 +86,8 @@ namespace UnityEngine
 
         AnimatorStateInfo Info(int index)
         {
-            if (index < 0) return new AnimatorStateInfo { stateLength = 1f };
-            return new AnimatorStateInfo { hash = states[index].hash, name = states[index].name, time = stateTime, stateLength = 1f };
+            if (index < 0) return new AnimatorStateInfo();
+            return new AnimatorStateInfo { hash = states[index].hash, name = states[index].name };
         }
 
         int IndexOf(int hash)
@@ -123,7 +106,6 @@ namespace UnityEngine
                 Enter(0);
                 return;
             }
-            stateTime += Time.deltaTime * speed;
             // One transition per update: a pending trigger naming a state (consumed), else a bool that turned true.
             for (int i = 0; i < triggers.Count; i++)
             {
@@ -157,7 +139,6 @@ namespace UnityEngine
         void Enter(int index)
         {
             current = index;
-            stateTime = 0f;
             AnimatorStateInfo info = Info(index);
             foreach (StateMachineBehaviour b in states[index].behaviours)
                 b.OnStateEnter(this, info, 0);
@@ -189,11 +170,8 @@ namespace UnityEngine
         internal AnimationClip clip;
         internal bool playing;
 
-        public string name;
         public float speed = 1f;
         public float time;
-        public float length { get { return clip.length; } }
-        public bool enabled { get { return playing; } set { playing = value; } }
 
         public float normalizedTime
         {
@@ -231,7 +209,7 @@ namespace UnityEngine
                 if (states.TryGetValue(name, out s)) return s;
                 int i = clipNames.LastIndexOf(name);
                 if (i < 0) return null;
-                s = new AnimationState { name = name, clip = clips[i] };
+                s = new AnimationState { clip = clips[i] };
                 states[name] = s;
                 return s;
             }

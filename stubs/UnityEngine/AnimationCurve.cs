@@ -7,48 +7,19 @@ namespace UnityEngine
     {
         public float time;
         public float value;
-        public float inTangent;
-        public float outTangent;
 
-        public Keyframe(float time, float value) { this.time = time; this.value = value; inTangent = 0f; outTangent = 0f; }
-
-        public Keyframe(float time, float value, float inTangent, float outTangent)
-        {
-            this.time = time;
-            this.value = value;
-            this.inTangent = inTangent;
-            this.outTangent = outTangent;
-        }
+        public Keyframe(float time, float value) { this.time = time; this.value = value; }
     }
 
-    // Values are interpolated linearly between keys (tangents are kept but not used) and held
-    // at the first/last key's value outside the keys' time range.
+    // Values are interpolated linearly between keys and held at the first/last key's value outside the keys' time range.
     public class AnimationCurve
     {
-        List<Keyframe> m_Keys = new List<Keyframe>();
+        List<Keyframe> m_Keys;
 
-        public AnimationCurve(params Keyframe[] keys) { this.keys = keys; }
-
-        public Keyframe[] keys
+        public AnimationCurve(params Keyframe[] keys)
         {
-            get { return m_Keys.ToArray(); }
-            set
-            {
-                m_Keys = new List<Keyframe>(value);
-                m_Keys.Sort((a, b) => a.time.CompareTo(b.time));
-            }
-        }
-
-        public int length { get { return m_Keys.Count; } }
-
-        public Keyframe this[int index] { get { return m_Keys[index]; } }
-
-        public int AddKey(float time, float value)
-        {
-            int i = 0;
-            while (i < m_Keys.Count && m_Keys[i].time < time) i++;
-            m_Keys.Insert(i, new Keyframe(time, value));
-            return i;
+            m_Keys = new List<Keyframe>(keys);
+            m_Keys.Sort((a, b) => a.time.CompareTo(b.time));
         }
 
         public float Evaluate(float time)

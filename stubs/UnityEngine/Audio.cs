@@ -6,19 +6,15 @@ namespace UnityEngine
     public class AudioClip : Object
     {
         [SerializeField] int lengthSamples;
-        [SerializeField] int clipChannels;
         [SerializeField] int clipFrequency;
 
         AudioClip() { }
 
-        public int samples { get { return lengthSamples; } }
-        public int channels { get { return clipChannels; } }
-        public int frequency { get { return clipFrequency; } }
         public float length { get { return clipFrequency > 0 ? (float)lengthSamples / clipFrequency : 0f; } }
 
         public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream)
         {
-            return new AudioClip { name = name, lengthSamples = lengthSamples, clipChannels = channels, clipFrequency = frequency };
+            return new AudioClip { name = name, lengthSamples = lengthSamples, clipFrequency = frequency };
         }
     }
 
@@ -26,7 +22,6 @@ namespace UnityEngine
     {
         // While true, no source advances (they stay "playing").
         public static bool pause;
-        public static float volume = 1f;
     }
 
     // Play state only: time runs in unscaled time (audio ignores Time.timeScale); a clip that does not loop ends after its length.
@@ -35,9 +30,7 @@ namespace UnityEngine
         public AudioClip clip;
         public bool loop;
         public bool playOnAwake = true;
-        public float volume = 1f;
         public float pitch = 1f;
-        public bool mute;
 
         bool playing;
         bool paused;
@@ -45,12 +38,6 @@ namespace UnityEngine
         readonly List<float> oneShots = new List<float>();   // time left of each one-shot
 
         public bool isPlaying { get { return !paused && (playing || oneShots.Count > 0); } }
-
-        public float time
-        {
-            get { return position; }
-            set { position = value; }
-        }
 
         public void Play()
         {

@@ -10,8 +10,6 @@ namespace UnityEngine
         public float fieldOfView = 60f;
         public bool orthographic;
         public float orthographicSize = 5f;
-        public float depth;
-        public Color backgroundColor = new Color(0.192f, 0.302f, 0.475f, 0f);
 
         Camera() { s_Cameras.Add(this); }
 

@@ -9,8 +9,6 @@ namespace UnityEngine
 
         public static void Log(object message) { Console.Out.WriteLine(Text(message)); }
 
-        public static void Log(object message, Object context) { Log(message); }
-
         public static void LogWarning(object message) { Console.Out.WriteLine("Warning: " + Text(message)); }
 
         public static void LogError(object message) { Console.Out.WriteLine("Error: " + Text(message)); }

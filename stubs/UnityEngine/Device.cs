@@ -108,13 +108,6 @@ namespace UnityEngine
             return default(T);
         }
 
-        public void SetStatic<T>(string fieldName, T val)
-        {
-            string key = className + "." + fieldName;
-            Console.WriteLine("AndroidJava: set " + key + " = " + Show(val));
-            s_Statics[key] = val;
-        }
-
         public void Dispose() { }
 
         string Invoke(string methodName, object[] args)

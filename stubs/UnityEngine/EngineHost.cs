@@ -154,7 +154,6 @@ namespace UnityEngine
             scenes[index].Value();
             if (op != null)
             {
-                op.progress = 1f;
                 op.isDone = true;
             }
         }

@@ -28,11 +28,6 @@ namespace UnityEngine.EventSystems
 
         public GameObject currentSelectedGameObject { get { return selected; } }
 
-        public void SetSelectedGameObject(GameObject selected)
-        {
-            this.selected = selected;
-        }
-
         public bool IsPointerOverGameObject(int pointerId)
         {
             return pointerOverGameObject;

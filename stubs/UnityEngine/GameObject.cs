@@ -27,13 +27,6 @@ namespace UnityEngine
             trans = (Transform)NewComponent(typeof(Transform));
         }
 
-        public GameObject(string name, params Type[] components) : this(name)
-        {
-            foreach (Type t in components) AddComponent(t);
-        }
-
-        public GameObject gameObject { get { return this; } }
-
         public Transform transform { get { return trans; } }
 
         public bool activeSelf { get { return selfActive; } }
@@ -57,8 +50,6 @@ namespace UnityEngine
             selfActive = value;
             EngineHost.RefreshTree(this);
         }
-
-        public bool CompareTag(string tag) { return this.tag == tag; }
 
         // ---- components ----
 
@@ -110,25 +101,11 @@ namespace UnityEngine
             return rt;
         }
 
-        public Component GetComponent(Type type)
-        {
-            foreach (Component c in components)
-                if (!c.destroyed && type.IsInstanceOfType(c)) return c;
-            return null;
-        }
-
         public T GetComponent<T>()
         {
             foreach (Component c in components)
                 if (!c.destroyed && c is T t) return t;
             return default(T);
-        }
-
-        public Component GetComponent(string type)
-        {
-            foreach (Component c in components)
-                if (!c.destroyed && c.GetType().Name == type) return c;
-            return null;
         }
 
         public T[] GetComponents<T>()
@@ -179,10 +156,6 @@ namespace UnityEngine
         // ---- messages ----
 
         public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-
-        public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
-
-        public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
 
         public void SendMessage(string methodName, object value, SendMessageOptions options)
         {

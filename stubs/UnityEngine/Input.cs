@@ -3,15 +3,13 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum TouchPhase { Began = 0, Moved = 1, Stationary = 2, Ended = 3, Canceled = 4 }
+    public enum TouchPhase { Began = 0, Moved = 1, Stationary = 2, Ended = 3 }
 
     public struct Touch
     {
         public int fingerId { get; set; }
         public Vector2 position { get; set; }
-        public Vector2 deltaPosition { get; set; }
         public TouchPhase phase { get; set; }
-        public int tapCount { get; set; }
     }
 
     public enum KeyCode
@@ -56,8 +54,6 @@ namespace UnityEngine
         internal static void TouchUp() { touchEvents.Enqueue(new KeyValuePair<Kind, Vector2>(Kind.Up, Vector2.zero)); }
         internal static void PressKey(KeyCode key) { pressed.Add(key); }
 
-        public static void SetAxis(string axisName, float value) { axes[axisName] = value; }   // host: an axis value
-
         // Each queued touch event is seen by exactly one frame.
         internal static void NextFrame()
         {
@@ -68,26 +64,23 @@ namespace UnityEngine
                 KeyValuePair<Kind, Vector2> e = touchEvents.Dequeue();
                 if (e.Key == Kind.Down)
                 {
-                    current = new Touch { fingerId = 0, position = e.Value, deltaPosition = Vector2.zero, phase = TouchPhase.Began, tapCount = 1 };
+                    current = new Touch { fingerId = 0, position = e.Value, phase = TouchPhase.Began };
                     touching = true;
                     mouseDown = true;
                 }
                 else if (touching && e.Key == Kind.Move)
                 {
-                    current.deltaPosition = e.Value - current.position;
                     current.position = e.Value;
                     current.phase = TouchPhase.Moved;
                 }
                 else if (touching && e.Key == Kind.Up)
                 {
-                    current.deltaPosition = Vector2.zero;
                     current.phase = TouchPhase.Ended;
                     mouseUp = true;
                 }
             }
             else if (touching)
             {
-                current.deltaPosition = Vector2.zero;
                 current.phase = TouchPhase.Stationary;
             }
             frameTouches = touching ? new Touch[] { current } : new Touch[0];
@@ -102,24 +95,16 @@ namespace UnityEngine
 
         public static Touch[] touches { get { return (Touch[])frameTouches.Clone(); } }
 
-        public static Touch GetTouch(int index) { return frameTouches[index]; }
-
         public static Vector3 mousePosition { get { return mousePos; } }
 
         public static bool GetMouseButtonDown(int button) { return button == 0 && mouseDown; }
 
         public static bool GetMouseButtonUp(int button) { return button == 0 && mouseUp; }
 
-        public static bool GetMouseButton(int button) { return button == 0 && touching && current.phase != TouchPhase.Ended; }
-
         public static bool GetKeyDown(KeyCode key) { return keysDown.Contains(key); }
-
-        public static bool GetKey(KeyCode key) { return keysDown.Contains(key); }
 
         public static bool GetKeyUp(KeyCode key) { return keysUp.Contains(key); }
 
         public static float GetAxis(string axisName) { return axes.TryGetValue(axisName, out float v) ? v : 0f; }
-
-        public static float GetAxisRaw(string axisName) { return GetAxis(axisName); }
     }
 }

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum ForceMode { Force = 0, Acceleration = 5, Impulse = 1, VelocityChange = 2 }
+    public enum ForceMode { Force = 0, Acceleration = 5, Impulse = 1 }
 
     public class Collider : Behaviour
     {
@@ -47,26 +47,18 @@ namespace UnityEngine
         }
     }
 
-    public class Collision
-    {
-        public Collider collider { get; internal set; }
-        public GameObject gameObject { get { return collider.gameObject; } }
-        public Transform transform { get { return collider.transform; } }
-    }
+    public class Collision { }
 
     public class Collision2D
     {
         public Collider2D collider { get; internal set; }
         public GameObject gameObject { get { return collider.gameObject; } }
-        public Transform transform { get { return collider.transform; } }
     }
 
     public struct RaycastHit
     {
-        public Vector3 point { get; internal set; }
         public float distance { get; internal set; }
         public Collider collider { get; internal set; }
-        public Transform transform { get { return collider == null ? null : collider.transform; } }
     }
 
     // Holds its values; AddForce changes the velocity, nothing moves the body.
@@ -74,11 +66,7 @@ namespace UnityEngine
     {
         public Vector3 velocity = Vector3.zero;
         public float mass = 1f;
-        public float drag;
         public bool isKinematic;
-        public bool useGravity = true;
-
-        public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
 
         public void AddForce(Vector3 force, ForceMode mode)
         {
@@ -95,8 +83,6 @@ namespace UnityEngine
         public Vector2 velocity = Vector2.zero;
         public float mass = 1f;
         public float drag;
-        public float gravityScale = 1f;
-        public bool isKinematic;
     }
 
     public static class Physics
@@ -176,7 +162,7 @@ namespace UnityEngine
             bool flat = self is Collider2D;
             string name = (trigger ? "OnTrigger" : "OnCollision") + phase + (flat ? "2D" : "");
             object arg = trigger ? (object)other
-                : flat ? new Collision2D { collider = (Collider2D)other } : (object)new Collision { collider = (Collider)other };
+                : flat ? new Collision2D { collider = (Collider2D)other } : (object)new Collision();
             foreach (Component c in self.gameObject.components.ToArray())
                 if (!c.destroyed) EngineHost.Call(c, name, arg);
         }
@@ -188,11 +174,6 @@ namespace UnityEngine
             RaycastHit[] hits = RaycastAll(ray, maxDistance, layerMask);
             hitInfo = hits.Length > 0 ? hits[0] : new RaycastHit();
             return hits.Length > 0;
-        }
-
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
-        {
-            return Raycast(ray, out hitInfo, maxDistance, ~(1 << 2));
         }
 
         // Nearest first.
@@ -208,16 +189,11 @@ namespace UnityEngine
                     if (!(c is BoxCollider b) || !Usable(b)) continue;
                     b.WorldBox(out Vector3 center, out Vector3 half);
                     if (Slab(o, d, center - half, center + half, out float t) && t <= maxDistance)
-                        hits.Add(new RaycastHit { point = o + d * t, distance = t, collider = b });
+                        hits.Add(new RaycastHit { distance = t, collider = b });
                 }
             }
             hits.Sort((a, b) => a.distance.CompareTo(b.distance));
             return hits.ToArray();
-        }
-
-        public static RaycastHit[] RaycastAll(Ray ray, float maxDistance)
-        {
-            return RaycastAll(ray, maxDistance, ~(1 << 2));
         }
 
         // Entry distance of a ray starting outside the box; false when it misses or starts inside.

@@ -10,12 +10,6 @@ namespace UnityEngine
         // Shared materials may be used by several renderers (prefab clones share them).
         public Material[] sharedMaterials { get { return m_Materials; } set { m_Materials = value; m_Instanced = false; } }
 
-        public Material sharedMaterial
-        {
-            get { return m_Materials.Length > 0 ? m_Materials[0] : null; }
-            set { sharedMaterials = new Material[] { value }; }
-        }
-
         // As in Unity, the first access gives this renderer its own copies of its materials.
         public Material[] materials
         {
@@ -55,7 +49,6 @@ namespace UnityEngine
     public class SpriteRenderer : Renderer
     {
         public Sprite sprite;
-        public Color color = Color.white;
     }
 
     // A particle system without particles: it plays for `duration` seconds (or until stopped when looping).
@@ -66,16 +59,11 @@ namespace UnityEngine
         bool m_Playing;
         float m_Time;
 
-        public bool isPlaying { get { return m_Playing; } }
-        public float time { get { return m_Time; } }
-
         public void Play()
         {
             m_Playing = true;
             m_Time = 0f;
         }
-
-        public void Stop() { m_Playing = false; }
 
         void Update()
         {

@@ -6,12 +6,10 @@ namespace UnityEngine.SocialPlatforms
     public interface IUserProfile
     {
         string userName { get; }
-        string id { get; }
     }
 
     public interface ILocalUser : IUserProfile
     {
-        bool authenticated { get; }
     }
 
     public interface ISocialPlatform
@@ -37,8 +35,6 @@ namespace UnityEngine
         class LocalUser : ILocalUser
         {
             public string userName { get { return ""; } }
-            public string id { get { return ""; } }
-            public bool authenticated { get { return false; } }
         }
     }
 }

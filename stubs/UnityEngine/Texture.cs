@@ -1,5 +1,4 @@
 // Stand-in for the Unity engine API (UnityEngine): Texture, Texture2D (real RGBA pixels, PNG encoding), TextureFormat, Sprite, Material.
-using System;
 using System.IO;
 using System.IO.Compression;
 
@@ -7,10 +6,8 @@ namespace UnityEngine
 {
     public enum TextureFormat
     {
-        Alpha8 = 1,
         RGB24 = 3,
-        RGBA32 = 4,
-        ARGB32 = 5
+        RGBA32 = 4
     }
 
     public class Texture : Object
@@ -40,8 +37,6 @@ namespace UnityEngine
             Resize(width, height);
         }
 
-        public TextureFormat format { get { return m_Format; } }
-
         public bool Resize(int width, int height)
         {
             m_Width = width;
@@ -52,12 +47,6 @@ namespace UnityEngine
             for (int i = 0; i < m_Pixels.Length; i++)
                 m_Pixels[i] = Fix(fill);
             return true;
-        }
-
-        public bool Resize(int width, int height, TextureFormat format, bool hasMipMap)
-        {
-            m_Format = format;
-            return Resize(width, height);
         }
 
         Color Fix(Color c)
@@ -96,7 +85,6 @@ namespace UnityEngine
         }
 
         public void Apply() { }
-        public void Apply(bool updateMipmaps) { }
 
         // Copies the screen rectangle `source` (bottom-left origin) to (destX, destY) of this texture.
         public void ReadPixels(Rect source, int destX, int destY)
@@ -209,9 +197,6 @@ namespace UnityEngine
         }
 
         public Texture2D texture { get { return m_Texture; } }
-        public Rect rect { get { return m_Rect; } }
-        public float pixelsPerUnit { get { return m_PixelsPerUnit; } }
-        public Vector2 pivot { get { return new Vector2(m_Pivot.x * m_Rect.width, m_Pivot.y * m_Rect.height); } }
 
         // Local-space bounds of the sprite (z extent 0).
         public Bounds bounds
