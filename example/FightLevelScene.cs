@@ -66,6 +66,22 @@ namespace Example
             camCtrl.GameStartPoint = startPoint;
             camCtrl.GameEndPoint = endPoint;
 
+            // Background behind the level: texture layers scrolled by the camera's x, a layer trailing it, the sprite layers from the start point.
+            GameObject bgRoot = k.Obj("Background");
+            bgRoot.AddComponent<BGScript>();
+            TextureLayer("SkyLayer", bgRoot, -60f).AddComponent<ParallaxScript>().targetTransform = camGo.transform;
+            TextureLayer("GroundLayer", bgRoot, -10f).AddComponent<InfiniteMovingBgScript>().targetTransform = camGo.transform;
+            ParallaxScrolling hills = Child("HillsLayer", bgRoot).AddComponent<ParallaxScrolling>();
+            hills.transform.position = new Vector3(0f, 10f, -40f);
+            hills.Offset = 2;
+            hills.followCam = true;
+            ParallaxManager layers = Child("ParallaxManager", bgRoot).AddComponent<ParallaxManager>();
+            layers.startPoint = startPoint;
+            layers.endPoint = endPoint;
+            layers.SpriteLayerArray = new[] { BlankSprite(400, 100), BlankSprite(300, 60) };
+            layers.SpeedMultiplayer = new[] { 0.2f, 0.5f };
+            k.Add<SpecialEffectManager>("SpecialEffectManager");
+
             // The in-level pages and the HUD canvas.
             GameObject ui = k.Obj("InGameUIManager");
             InGameUIManager pages = ui.AddComponent<InGameUIManager>();
@@ -83,6 +99,7 @@ namespace Example
             hud.timerText = Child("Timer", hudGo).AddComponent<Text>();
             ImageChild("Progressbar", hudGo);
             ButtonChild("Pause", hudGo).onClick.AddListener(hud.PauseButton);
+            Child("FPS", hudGo).AddComponent<FPSScript>().fpsStyle = new GUIStyle();
             hud.AttackRange = Child("AttackRange", hudGo);
             AttackRangeManager range = hud.AttackRange.AddComponent<AttackRangeManager>();
             range.leftBarGO = ImageChild("LeftBar", hud.AttackRange).gameObject;
@@ -197,6 +214,20 @@ namespace Example
             GameObject go = Child(name, parent);
             go.AddComponent<Image>();
             return go.AddComponent<Button>();
+        }
+
+        // A background quad at depth z whose material's texture offset the scrollers move.
+        static GameObject TextureLayer(string name, GameObject parent, float z)
+        {
+            GameObject go = Child(name, parent);
+            go.transform.position = new Vector3(0f, 15f, z);
+            go.AddComponent<MeshRenderer>().material.mainTexture = new Texture2D(1, 1);
+            return go;
+        }
+
+        static Sprite BlankSprite(int width, int height)
+        {
+            return Sprite.Create(new Texture2D(width, height), new Rect(0f, 0f, width, height), new Vector2(0.5f, 0.5f));
         }
 
         static AudioSource Source(GameObject go)

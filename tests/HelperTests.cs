@@ -111,6 +111,22 @@ namespace Tests
         }
 
         [Fact]
+        public void TimeScaleTestPauseStopsTimeOnceAndClearsItself()
+        {
+            TimeScaleTest harness = null;
+            using (GameRun run = Scene(k => harness = k.Add<TimeScaleTest>("TimeScaleTest")))
+            {
+                harness.pause = true;
+                Assert.Contains("in a update loop", run.Do("wait 0.1"));
+                Assert.Equal(0f, Time.timeScale);
+                Assert.False(harness.pause);
+                Time.timeScale = 1f;
+                run.Do("wait 0.1");
+                Assert.Equal(1f, Time.timeScale);
+            }
+        }
+
+        [Fact]
         public void FadeInThenBackFadesOutAndSwitchesOff()
         {
             GameObject screen = null;
