@@ -7,7 +7,6 @@ namespace Example
     {
         public static void Build()
         {
-            Application.platform = RuntimePlatform.Android;
             SceneKit k = new SceneKit();
             k.Add<Demo>("Demo");
             k.Finish();

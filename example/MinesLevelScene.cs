@@ -52,7 +52,6 @@ namespace Example
             hero.transform.position = new Vector3(0f, 0f, -6f);
             hero.AddComponent<Rigidbody>().isKinematic = true;
             GameObject heroCollider = k.Obj("HeroCollider", hero);
-            heroCollider.SetActive(true);   // active under the sleeping hero, as in the scene file, so the hero's Awake finds its collider
             heroCollider.tag = "Player";
             heroCollider.AddComponent<BoxCollider>().size = new Vector3(0.4f, 1f, 0.4f);
             Renderer salman = k.Add<SkinnedMeshRenderer>("Salman", hero);

@@ -86,7 +86,7 @@ namespace Example
             controls.charCombine = Art("Combine");
             controls.Release = Art("Release");
             controls.Swap = Btn(k, "Swap", hud, controls.CharSwiping, controls.Salman);
-            controls.ActionButton = Btn(k, "ActionButton", hud, () => DoAction(control), null, false);
+            controls.ActionButton = Btn(k, "ActionButton", hud, control.DoAction, null, false);
             controls.Combine = Btn(k, "Combine", hud, controls.CharCombine, controls.charCombine, false);
             controls.UP = Btn(k, "UP", hud, null, null);
             controls.Down = Btn(k, "Down", hud, null, null);
@@ -202,15 +202,6 @@ namespace Example
                 Array.FindAll(new[] { gate, sirenSwitch, siren, soldier }, go => go != null);
 
             k.Finish();
-        }
-
-        // What the action button's sprite stands for, where the scripts hold it: the switch zone or the registered switch.
-        static void DoAction(wsPlatformer2DUserControl control)
-        {
-            if (control.character.isAllowedToUseSwitchOnOff && SwitchOnOffTrigger.instance != null)
-                SwitchOnOffTrigger.instance.DoActionSwitchOff();
-            else if (control.registeredSwitch != null)
-                control.registeredSwitch.DoSwitchToggle();
         }
 
         static wsPlatformCharacter Character(SceneKit k, string name, bool isSalman, float x)

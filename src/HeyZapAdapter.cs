@@ -20,14 +20,7 @@ public class HeyZapAdapter : MonoSingleton<HeyZapAdapter>
 
     public void ShowHeyzapvideo()
     {
-        if (HZVideoAd.IsAvailable())
-        {
-            HZVideoAd.Show();
-            HZVideoAd.Fetch();
-        }
-        else
-        {
-            Debug.Log("HeyZap: no video ready");
-        }
+        HZVideoAd.Show();
+        HZVideoAd.Fetch();
     }
 }

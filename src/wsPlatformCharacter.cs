@@ -78,12 +78,11 @@ public class wsPlatformCharacter : MonoBehaviour
     }
 
     /// <summary>
-    /// Back to where the character started the level.
+    /// Back to the last checkpoint passed, the start position until one is.
     /// </summary>
     public void respawn()
     {
-        releaseBox();
-        transform.position = startPosition;
+        ReSpwanAtLastCheckPoint();
     }
 
     public void ReSpwanAtLastCheckPoint()

@@ -38,6 +38,22 @@ public class wsPlatformer2DUserControl : MonoBehaviour
         get { return MainMenuScreenManager.instance.gamefailed_Complete; }
     }
 
+    /// <summary>
+    /// The action button: the switch zone's switch where the selected character stands in one,
+    /// otherwise the registered manual switch.
+    /// </summary>
+    public void DoAction()
+    {
+        if (character.isAllowedToUseSwitchOnOff && SwitchOnOffTrigger.instance != null)
+        {
+            SwitchOnOffTrigger.instance.DoActionSwitchOff();
+        }
+        else if (registeredSwitch != null)
+        {
+            registeredSwitch.DoSwitchToggle();
+        }
+    }
+
     public bool IsAllowedToUseCombine()
     {
         if (defaultCharacter == null || alternetCharacter == null)

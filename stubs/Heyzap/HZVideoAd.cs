@@ -15,11 +15,6 @@ namespace Heyzap
             loaded = true;
         }
 
-        public static bool IsAvailable()
-        {
-            return loaded;
-        }
-
         public static void Show()
         {
             if (!loaded)

@@ -67,7 +67,6 @@ namespace UnityEngine
     // The Android bridge: each object remembers its class, how it was made and the calls made on it.
     public class AndroidJavaObject : IDisposable
     {
-        static readonly Dictionary<string, object> s_Statics = new Dictionary<string, object>();
 
         public readonly string className;
         public readonly object[] args;
@@ -101,8 +100,6 @@ namespace UnityEngine
         {
             string key = className + "." + fieldName;
             Console.WriteLine("AndroidJava: get " + key);
-            object v;
-            if (s_Statics.TryGetValue(key, out v)) return (T)v;
             if (typeof(T) == typeof(string)) return (T)(object)key;
             if (typeof(T) == typeof(AndroidJavaObject)) return (T)(object)new AndroidJavaObject("", key, true);
             return default(T);

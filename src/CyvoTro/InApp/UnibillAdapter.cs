@@ -15,13 +15,6 @@ namespace CyvoTro.InApp
             Unibiller.onPurchaseFailed += OnPurchaseFailed;
         }
 
-        protected override void OnDestroy()
-        {
-            base.OnDestroy();
-            Unibiller.onPurchaseCompleted -= OnPurchaseCompleted;
-            Unibiller.onPurchaseFailed -= OnPurchaseFailed;
-        }
-
         public void InitPurchase(Purchase.Items item)
         {
             Unibiller.initiatePurchase(item.ToString());
