@@ -46,7 +46,7 @@ namespace Example
             startPoint.position = new Vector3(StartX, 0f, 0f);
             endPoint.position = new Vector3(EndX, 0f, 0f);
             k.Obj("GameStartTrigger").transform.position = Vector3.zero;
-            Trigger(k.Obj("GameEndTrigger"), EndX + 10f);
+            if (!timeFight) Trigger(k.Obj("GameEndTrigger"), EndX + 10f);   // the time fight has no end
             Trigger(k.Obj("TempleBellTrigger"), -15f);
 
             // Camera rig: controller, ground shake and zoom tweens, then the orthographic camera.

@@ -118,7 +118,12 @@ namespace Example
         // InGameLandlimeUIManager: its Animator's states show the screen children of the same names.
         static void BuildUI(SceneKit k, CharacterMovement hm)
         {
+            // The first screen, awake with the scene and made first: its Start (which on the first visit resets the
+            // counters and the path flag) runs before the manager hides its screens and before the board is made.
+            GameObject fightStart = k.Obj("FightStart");
+            fightStart.AddComponent<FightStartLandlime>();
             GameObject ui = k.Obj("InGameLandlimeUIManager");
+            fightStart.transform.SetParent(ui.transform, false);
             Animator anim = ui.AddComponent<Animator>();
             InGameLandlimeUIManager manager = ui.AddComponent<InGameLandlimeUIManager>();
             anim.AddState("Start", State(InGameLandlimeUIManager.InGameUIScreens.FightStart));
@@ -159,8 +164,6 @@ namespace Example
             k.Button("LoseRetry", lose, ll.OnRetryClick);
             Score(k, "LoseDeadText", lose, MinesLevelScoreUpdate.TypeOfScore.DeadCount);
             Score(k, "LoseFootStepText", lose, MinesLevelScoreUpdate.TypeOfScore.FootStepCount);
-
-            k.Obj("FightStart", ui, false).AddComponent<FightStartLandlime>();
         }
 
         static InGameLandlimeUIScreen State(InGameLandlimeUIManager.InGameUIScreens s)

@@ -14,6 +14,7 @@ namespace Example
             Host.Start(null);
             string line;
             while ((line = Console.ReadLine()) != null && Host.Execute(line)) { }
+            if (!Application.hostQuit) Application.Quit();   // the user closes the app
         }
     }
 
@@ -31,7 +32,10 @@ namespace Example
             EngineHost.Reset(dataDir);
             // The device: a back and a front camera, and what the screen shows.
             WebCamTexture.hostDevices = new[] { new WebCamDevice("Back Camera", false), new WebCamDevice("Front Camera", true) };
+            Color[] shown = new Color[Screen.width * Screen.height];
+            Array.Fill(shown, new Color(0.2f, 0.6f, 0.9f, 1f));   // a sky blue of its own, so a photo shows what was read
             Texture2D.hostFramebuffer = new Texture2D(Screen.width, Screen.height);
+            Texture2D.hostFramebuffer.SetPixels(shown);
             Scenes.RegisterAll();
             EngineHost.LoadScene("StartUpScene");
             EngineHost.Step(Frame);
@@ -39,7 +43,7 @@ namespace Example
 
         static float F(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
 
-        // Runs one command line; false on quit.
+        // Runs one command line; false once the app has quit.
         public static bool Execute(string line)
         {
             string[] a = line.Trim().Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
@@ -101,12 +105,13 @@ namespace Example
                             Console.WriteLine(t.name + ": " + t.text);
                     break;
                 case "quit":
-                    return false;
+                    Application.Quit();
+                    break;
                 default:
                     Console.WriteLine("unknown command " + a[0]);
                     break;
             }
-            return true;
+            return !Application.hostQuit;
         }
 
         // A tap on a Button: its onClick, as the event system calls it.

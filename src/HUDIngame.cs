@@ -85,7 +85,7 @@ public class HUDIngame : MonoBehaviour
             {
                 MainMenuScreenManager.instance.LevelNum++;
             }
-            PlayerPrefs.SetInt("Level_No", MainMenuScreenManager.instance.LevelNum);
+            PlayerPrefs.SetInt("Level_No", Math.Max(MainMenuScreenManager.instance.LevelNum, PlayerPrefs.GetInt("Level_No")));
             FlurryAdapter.Instance.LogEvent("GameEndScreen_LevelCompleted");
             // Runs after the increment, so this ends the timed event for the next level number,
             // not the one just finished.

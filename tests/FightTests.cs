@@ -20,9 +20,9 @@ namespace Tests
         }
 
         // The menu's temple level, with the hint closed by a tap on the right (the hero runs a step right).
-        static GameRun Temple()
+        static GameRun Temple(int reached = 2)
         {
-            GameRun run = Reached(2);
+            GameRun run = Reached(reached);
             run.Do("wait 11", "click Level2Button", "click Play", "wait 4.6", "tap 600 100");
             return run;
         }
@@ -152,7 +152,7 @@ namespace Tests
         [Fact]
         public void AllEnemiesEvadedRunsTheHeroOffAndCompletesWithTheScoreThenContinueGoesToTheMenuAndTheRatePrompt()
         {
-            using (GameRun run = Temple())
+            using (GameRun run = Temple(4))
             {
                 run.Do("hold 600 240 1.5", "wait 1", "hold 600 240 0.8", "wait 9", "tap 100 240", "wait 1.2", "tap 600 240", "wait 3", "hold 600 240 2");
                 for (int i = 0; i < 20 && HudScreenManager.instance.EnemyEvadeCnt < 4; i++)
@@ -166,7 +166,7 @@ namespace Tests
                 Assert.True(Camera.main.WorldToViewportPoint(GirlFollower.instance.transform.position).x > 1f);
                 Assert.Equal(2000, PlayerPrefs.GetInt("Level_Salaman_Temple"));
                 Assert.Equal(2000, PlayerPrefs.GetInt("TotalScore"));
-                Assert.Equal(3, PlayerPrefs.GetInt("Level_No"));
+                Assert.Equal(4, PlayerPrefs.GetInt("Level_No"));   // an earlier level won never lowers the saved one
                 run.Do("click GameComplete_Continue", "wait 0.5");
                 Assert.Equal("MainMenu", Application.loadedLevelName);
                 Assert.True(EngineHost.Find("RateUsScreen").activeSelf);

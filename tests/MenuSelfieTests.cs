@@ -23,7 +23,8 @@ namespace Tests
             using (GameRun run = new GameRun())
             {
                 WebCamTexture.hostDevices = new[] { new WebCamDevice("back", false), new WebCamDevice("front", true), new WebCamDevice("front2", true) };
-                Texture2D.hostFramebuffer = Screenful(Color.red);
+                Color screen = Texture2D.hostFramebuffer.GetPixel(0, 0);   // what the host's screen shows
+                Assert.NotEqual(new Texture2D(1, 1).GetPixel(0, 0), screen);
                 run.Do("wait 11", "click Selfi");
                 SelfieCam cam = Object.FindObjectOfType<SelfieCam>();
                 WebCamTexture live = (WebCamTexture)cam.camCanvas.texture;
@@ -37,14 +38,14 @@ namespace Tests
                 Assert.Same(cam.outputTextures[i], cam.outputPic.texture);
                 Assert.True(cam.ResultPanel.activeSelf);
                 Assert.False(cam.ButtonPanel.activeSelf);
-                Assert.Equal(Color.red, art.GetPixel(12, 12));
-                Assert.Equal(Color.red, cam.outputTextures[i].GetPixel(12, 12));
-                Assert.NotEqual(Color.red, art.GetPixel(2, 2));
+                Assert.Equal(screen, art.GetPixel(12, 12));
+                Assert.Equal(screen, cam.outputTextures[i].GetPixel(12, 12));
+                Assert.NotEqual(screen, art.GetPixel(2, 2));
 
                 Texture2D.hostFramebuffer = Screenful(Color.blue);
                 cam.ClickPhoto();
                 run.Do("wait 0.1");
-                Assert.Equal(Color.red, art.GetPixel(12, 12));
+                Assert.Equal(screen, art.GetPixel(12, 12));
                 run.Do("click Retake", "click ClickPhoto", "wait 0.1");
                 Assert.Equal(Color.blue, art.GetPixel(12, 12));
 

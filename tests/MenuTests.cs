@@ -109,6 +109,19 @@ namespace Tests
         }
 
         [Fact]
+        public void QuittingInsideALevelSpendsALifeSeenOnTheNextStart()
+        {
+            using (GameRun run = Menu())
+            {
+                run.Do("click Play", "wait 5");
+                Assert.False(Example.Host.Execute("quit"));
+                Example.Host.Start(run.DataDir);
+                run.Do("wait 11");
+                Assert.Equal("4", Text("LivesText"));
+            }
+        }
+
+        [Fact]
         public void SettingsTogglesWritePrefsAndShowTheIcons_CreditsAndTrailer()
         {
             using (GameRun run = Menu())

@@ -204,7 +204,7 @@ namespace Tests
         }
 
         [Fact]
-        public void FromTheMenuEscapePausesContinueResumesAndHomeReturns()
+        public void FromTheMenuEscapePausesContinueResumesAndHomeReturnsAndTheBoardIsKept()
         {
             using (GameRun run = new GameRun())
             {
@@ -216,6 +216,9 @@ namespace Tests
                 run.Do("key Escape", "click PauseHome", "wait 1");
                 Assert.Equal("MainMenu", Application.loadedLevelName);
                 Assert.True(MainMenuScreenManager.instance.Mainmenu_Screen.activeSelf);
+                string board = SavedPath;
+                Assert.Contains("Do Not Generate New Path", run.Do("click MinesChallenge", "wait 0.5"));
+                Assert.Equal(board, SavedPath);
             }
         }
 

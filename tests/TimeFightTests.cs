@@ -126,6 +126,17 @@ namespace Tests
         }
 
         [Fact]
+        public void TheFarEndOfTheFieldHasNoEndTriggerInThisMode()
+        {
+            using (GameRun run = TimeFight())
+            {
+                run.Do("tap 600 100");
+                PlayerController.instance.transform.position = new Vector3(FightLevelScene.EndX + 10f, 0f, 0f);
+                Assert.DoesNotContain("Error", run.Do("wait 0.5"));
+            }
+        }
+
+        [Fact]
         public void PauseHomeLeavesWithoutTheLifeAlertAndPauseRetryReloadsWithANewLevelTimer()
         {
             using (GameRun run = TimeFight())

@@ -42,9 +42,13 @@ namespace UnityEngine
 
         public static void OpenURL(string url) { Console.Out.WriteLine("Application.OpenURL: " + url); }
 
+        // host: true once the app has quit; the host ends the run.
+        public static bool hostQuit { get; private set; }
+
         public static void Quit()
         {
             Console.Out.WriteLine("Application.Quit");
+            hostQuit = true;
             EngineHost.SendToAll("OnApplicationPause", true);
             EngineHost.SendToAll("OnApplicationQuit", null);
         }
