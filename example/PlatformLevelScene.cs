@@ -85,9 +85,10 @@ namespace Example
             controls.SwitchOnOff = Art("SwitchOnOff");
             controls.charCombine = Art("Combine");
             controls.Release = Art("Release");
-            controls.Swap = Btn(k, "Swap", hud, controls.CharSwiping, controls.Salman);
+            // Swap and Combine: the user control changes the characters, then the controls show it.
+            controls.Swap = Btn(k, "Swap", hud, () => { control.SwapCharacter(); controls.CharSwiping(); }, salmanFirst ? controls.Girl : controls.Salman);
             controls.ActionButton = Btn(k, "ActionButton", hud, control.DoAction, null, false);
-            controls.Combine = Btn(k, "Combine", hud, controls.CharCombine, controls.charCombine, false);
+            controls.Combine = Btn(k, "Combine", hud, () => { control.CombineCharacters(); controls.CharCombine(); }, controls.charCombine, false);
             controls.UP = Btn(k, "UP", hud, null, null);
             controls.Down = Btn(k, "Down", hud, null, null);
             controls.Left = Btn(k, "Left", hud, null, null);
@@ -192,10 +193,15 @@ namespace Example
                 GameObject noise = Box(k, "NoiseTrigger", NoiseX, 1, 1, 2, true);
                 SceneKit.Set(noise.AddComponent<PlayerEnterTrigger>(), "_PlayerEnterReceiver", Receiver("OnSoundHeard", soldier));
             }
-            // Falling into the pit fails the level (the persistent canvas's HUDIngame, when the menu made it)
+            // Falling into the pit fails the level; reaching the end point completes it, once: the end's trigger then
+            // switches its own collider off (the persistent canvas's HUDIngame, when the menu made it)
             GameObject mainCanvas = GameObject.Find("Canvas");
-            SceneKit.Set(Box(k, "DeathPit", DeathX, 1, 1, 2, true).AddComponent<PlayerEnterTrigger>(), "_PlayerEnterReceiver",
-                mainCanvas != null ? Receiver("LevelFailed", mainCanvas) : Receiver("LevelFailed"));
+            GameObject[] canvases = mainCanvas != null ? new[] { mainCanvas } : new GameObject[0];
+            SceneKit.Set(Box(k, "DeathPit", DeathX, 1, 1, 2, true).AddComponent<PlayerEnterTrigger>(), "_PlayerEnterReceiver", Receiver("LevelFailed", canvases));
+            GameObject levelEnd = Box(k, "LevelEnd", end.position.x, 1, 1, 2, true);
+            SceneKit.Set(levelEnd.AddComponent<PlayerEnterTrigger>(), "_PlayerEnterReceiver", Receiver("LevelComplete", canvases));
+            SceneKit.Set(levelEnd.AddComponent<PlayerEnterTrigger>(), "_PlayerEnterReceiver", Receiver("OnSwitchedOff", levelEnd));
+            SceneKit.Set(levelEnd.AddComponent<SwitchableObject>(), "_Collider", levelEnd.GetComponent<BoxCollider2D>());
 
             // The items a retry resets
             k.Add<ResetGameItemManager>("ResetGameItemManager").resetItemArray =

@@ -118,9 +118,9 @@ public class PushPullScript : MonoBehaviour
             }
 
 
-            // Re-syncs the push tracking on every contact step unless pulling, so a new push
+            // Re-syncs the push tracking on every contact step unless pushing, so a new push
             // starts with zero offset.
-            if (character.boxPull == false)
+            if (character.boxPush == false)
             {
                 prePos = character.transform.position.x;
                 currPos = prePos;

@@ -97,9 +97,9 @@ public class PushPullTrigger : MonoBehaviour
             }
 
 
-            // Unless pulling, the push tracking resets each step, so FixedUpdate moves by zero
-            // until the player moves.
-            if (character.boxPull == false)
+            // Unless pushing, the push tracking resets each step, so a new push starts with zero
+            // offset.
+            if (character.boxPush == false)
             {
                 prePos = character.transform.position.x;
                 currPos = prePos;

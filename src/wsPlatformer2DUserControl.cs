@@ -40,7 +40,8 @@ public class wsPlatformer2DUserControl : MonoBehaviour
 
     /// <summary>
     /// The action button: the switch zone's switch where the selected character stands in one,
-    /// otherwise the registered manual switch.
+    /// then the box it stands at (a first press takes hold, a second lets go), otherwise the
+    /// registered manual switch.
     /// </summary>
     public void DoAction()
     {
@@ -48,9 +49,51 @@ public class wsPlatformer2DUserControl : MonoBehaviour
         {
             SwitchOnOffTrigger.instance.DoActionSwitchOff();
         }
+        else if (character.isAllowedToUsePushPull)
+        {
+            if (character.boxPush)
+            {
+                character.releaseBox();
+            }
+            else
+            {
+                character.boxPush = true;
+            }
+        }
         else if (registeredSwitch != null)
         {
             registeredSwitch.DoSwitchToggle();
+        }
+    }
+
+    /// <summary>
+    /// The Swap button: the other character becomes the selected one; with one character nothing
+    /// changes.
+    /// </summary>
+    public void SwapCharacter()
+    {
+        if (alternetCharacter == null)
+        {
+            return;
+        }
+        character.isSelected = false;
+        character = character == defaultCharacter ? alternetCharacter : defaultCharacter;
+        character.isSelected = true;
+    }
+
+    /// <summary>
+    /// The Combine button: the selected Salman takes the girl along while she is within reach;
+    /// pressed again (Release) he lets her go.
+    /// </summary>
+    public void CombineCharacters()
+    {
+        if (character.isSalamanWithGirl)
+        {
+            character.isSalamanWithGirl = false;
+        }
+        else if (character.isCharacterSalman && IsAllowedToUseCombine())
+        {
+            character.isSalamanWithGirl = true;
         }
     }
 

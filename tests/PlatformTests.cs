@@ -5,8 +5,8 @@ using Xunit;
 
 namespace Tests
 {
-    // The platform levels. The characters' own motion, selection and animation are not in the scripts: `move` places
-    // them and the tests set what that code would (selection, action flags, animator triggers).
+    // The platform levels. The characters' own motion and animation are not in the scripts: `move` places them and
+    // the tests set what that code would (action flags, animator triggers).
     public class PlatformTests
     {
         // The menu's level button and Play (levelNo saved as reached), then the level's start sequence.
@@ -66,6 +66,8 @@ namespace Tests
             using (GameRun run = Loaded("Girl_Station_Level"))
             {
                 Assert.Equal("hidden", ActionSprite);
+                run.Do("click Swap");                         // one character: nothing to swap to
+                Assert.Same(Control.defaultCharacter, Control.character);
                 run.Do("move Girl 40 0.5", "wait 0.1");
                 Assert.Equal("SwitchOnOff", ActionSprite);
                 run.Do("move Girl 49.1 0.5", "wait 0.1");
@@ -86,24 +88,28 @@ namespace Tests
                 Assert.Equal("PushPull", ActionSprite);
                 run.Do("move Salman 90 0.5", "wait 0.1");
                 Assert.Equal("SwitchOnOff", ActionSprite);
-                run.Do("click Swap");
                 Assert.Equal("Girl", IngameControlls.instance.Swap.image.sprite.name);
-                Control.character = Control.alternetCharacter;
+                run.Do("click Swap");
+                Assert.Same(Control.alternetCharacter, Control.character);
+                Assert.True(Control.alternetCharacter.isSelected && !Control.defaultCharacter.isSelected);
+                Assert.Equal("Salman", IngameControlls.instance.Swap.image.sprite.name);   // the one the next swap selects
                 run.Do("move Girl 59.5 0.5", "wait 0.1");
                 Assert.Equal("hidden", ActionSprite);
                 run.Do("move Girl 90 0.5", "wait 0.1");
                 Assert.Equal("hidden", ActionSprite);
                 run.Do("click Swap");
-                Assert.Equal("Salman", IngameControlls.instance.Swap.image.sprite.name);
-                Control.character = Control.defaultCharacter;
+                Assert.Same(Control.defaultCharacter, Control.character);
                 run.Do("move Salman 88.8 0.5", "wait 0.1");
                 Assert.True(Active("Combine"));
-                Control.character.isSalamanWithGirl = true;
                 run.Do("click Combine");
+                Assert.True(Control.character.isSalamanWithGirl);
                 Assert.Equal("Release", IngameControlls.instance.Combine.image.sprite.name);
                 Assert.False(Active("Swap"));
-                Control.character.isSalamanWithGirl = false;
                 run.Do("move Salman 40 0.5", "wait 0.1");
+                Assert.True(Active("Combine"));               // Release stays reachable
+                run.Do("click Combine", "wait 0.1");
+                Assert.False(Control.character.isSalamanWithGirl);
+                Assert.True(Active("Swap"));
                 Assert.False(Active("Combine"));
 
                 // Border: only Salman may crawl, and the girl is alone.
@@ -158,11 +164,15 @@ namespace Tests
                 Rigidbody2D box = Get<Rigidbody2D>("WoodBox");
                 run.Do("move Girl 49.1 0.5", "wait 0.1");
                 Assert.Equal(10000f, box.mass);
-                Control.character.boxPush = true;
-                run.Do("wait 0.1");
+                run.Do("click ActionButton", "wait 0.1");
+                Assert.True(Control.character.boxPush);
                 Assert.Equal(1000f, box.mass);
-                Control.character.boxPush = false;
-                Control.character.boxPull = true;
+                run.Do("move Girl 49.6 0.5", "move Girl 50.1 0.5", "wait 0.1");
+                Assert.Equal(51f, box.transform.position.x, 3);      // the box follows her
+                run.Do("click ActionButton", "move Girl 50.5 0.5", "wait 0.1");
+                Assert.False(Control.character.boxPush);
+                Assert.Equal(51f, box.transform.position.x, 3);      // let go: it stays
+                Control.character.boxPull = true;                     // pull moves the body: the engine's part
                 run.Do("wait 0.1");
                 Assert.Equal(1f, box.mass);
                 run.Do("move Girl 45 0.5", "wait 0.1");
@@ -190,6 +200,28 @@ namespace Tests
                 // Border06: the wooden box landing on Salman.
                 run.Do("load Girl_Border_Level06", Start, "move Salman 60 0.5", "wait 0.1", "move WoodBox 60 1.4", "wait 0.1");
                 Assert.Equal(5f, EngineHost.Find("Salman").transform.position.x);
+            }
+        }
+
+        [Fact]
+        public void ReachingTheEndCompletesTheLevelOnceThenContinueOrPlayAgain()
+        {
+            using (GameRun run = FromMenu(1))
+            {
+                run.Do("move Girl 200 0.5", "wait 1");
+                Assert.True(Active("GameCompleteScreen"));
+                Assert.Equal(2, PlayerPrefs.GetInt("Level_No"));
+                run.Do("click GameComplete_Continue", "wait 0.5");
+                Assert.Equal("MainMenu", Application.loadedLevelName);
+            }
+            using (GameRun run = FromMenu(6, levelNo: 6))
+            {
+                string printed = run.Do("move Salman 200 0.5", "move Girl 200 0.5", "wait 1");
+                Assert.Single(printed.Split('\n'), l => l.StartsWith("Flurry LogEventWithParams LevelCompleted"));
+                run.Do("click GameComplete_Continue");
+                Assert.True(Active("WholeGameCompleted"));
+                run.Do("click GameComplete_PlayAgain", "wait 0.5");
+                Assert.Equal("MainMenu", Application.loadedLevelName);
             }
         }
 
