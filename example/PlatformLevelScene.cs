@@ -142,9 +142,14 @@ namespace Example
             }
             if ((pieces & Piece.RockBlock) != 0)
             {
-                GameObject rock = Box(k, "RockBlock", RockBlockX, 0.5f, 1, 1, true);
+                // The block's body, and the push/pull zone on a child of it, where PushPullTrigger looks up the body.
+                GameObject rock = Box(k, "RockBlock", RockBlockX, 0.5f, 1, 1, false);
                 rock.AddComponent<Rigidbody2D>();
-                rock.AddComponent<PushPullTrigger>().isPushPullWodden = false;
+                GameObject zone = k.Obj("RockBlockZone", rock);
+                BoxCollider2D zoneBox = zone.AddComponent<BoxCollider2D>();
+                zoneBox.size = new Vector2(1, 1);
+                zoneBox.isTrigger = true;
+                zone.AddComponent<PushPullTrigger>().isPushPullWodden = false;
             }
             if ((pieces & Piece.FallingRock) != 0)
             {

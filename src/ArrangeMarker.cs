@@ -39,7 +39,7 @@ public class ArrangeMarker : MonoBehaviour {
 				// gives dist 5.
 				float dist = length*markerInfo[i].SpwanDistance*0.01f;
 
-				markerInfo[i].transform.position = LeftMostPoint.TransformPoint(LeftMostPoint.right*dist*-1);
+				markerInfo[i].transform.position = LeftMostPoint.position + (RightMostPoint.position - LeftMostPoint.position).normalized*dist;
 			}
 			ArrangeTheMarker = false;
 		}

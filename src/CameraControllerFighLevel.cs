@@ -215,7 +215,7 @@ public class CameraControllerFighLevel : MonoBehaviour {
              Camera.main.orthographicSize -=0.2f;
          }
 
-         if (this.transform.position.x == toFollowTargetTranform.position.x && Camera.main.orthographicSize <= 15.0f)
+         if (this.transform.position.x == targetPos.x && Camera.main.orthographicSize <= 15.0f)
          {
              // Frame-counted, not timed: with GamePauseMaxTime 1.0 this holds about 100 frames
              // after arriving.
@@ -257,7 +257,7 @@ public class CameraControllerFighLevel : MonoBehaviour {
             Camera.main.orthographicSize += 0.2f;
         }
 
-        if (this.transform.position.x == toFollowTargetTranform.position.x && Camera.main.orthographicSize >= 25.0f)
+        if (this.transform.position.x == targetPos.x && Camera.main.orthographicSize >= 25.0f)
         {
 			// Snaps to exactly 25 so repeated 0.2 steps leave no float drift.
 			Camera.main.orthographicSize = 25.0f;

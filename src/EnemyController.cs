@@ -268,11 +268,11 @@ public class EnemyController : MonoBehaviour
 	{
         health      = LevelConfig.instance.EnemyTypeDictionary[enemyType].health;                
         damage      = LevelConfig.instance.EnemyTypeDictionary[enemyType].damage;
-        xp          = LevelConfig.instance.EnemyTypeDictionary[enemyType].damage;
-		// One random 0 or 1 per hit the enemy can take before dying. Each entry later decides
+        xp          = LevelConfig.instance.EnemyTypeDictionary[enemyType].xp;
+		// One random 0 or 1 per hit the enemy can take before dying, and at least one. Each entry later decides
 		// which side of the hero it lands on after that hit. Health 100 with hero Damage 25 gives
 		// 4 entries.
-		hitCntArray     = new int[(int)(health/ PlayerController.instance.Damage)];
+		hitCntArray     = new int[Mathf.Max(1, (int)(health/ PlayerController.instance.Damage))];
 		for(int i = 0 ; i < hitCntArray.Length ; i++)
 		{
 			hitCntArray[i] = UnityEngine.Random.Range(0, 2);
@@ -472,7 +472,7 @@ public class EnemyController : MonoBehaviour
 				
 				currStateUpdate = Update_Run;
                 enemyAnim.Play("Walk");
-				enemyAnim["Idle"].speed = 1.0f;
+				enemyAnim["Walk"].speed = 1.0f;
 				break;
 			case Constants.ENEMY_STATE.STATE_RUN:
 				
@@ -880,7 +880,7 @@ public class EnemyController : MonoBehaviour
 		}
 		else
 		{
-			enemyAnim["Run"].speed = 1.0f;
+			enemyAnim["Run"].speed = 1.0f* speedMultiplyer;
 		}
 		
 		transform.position = Vector3.MoveTowards(transform.position, PlayerController.instance.transform.TransformPoint(Vector3.forward * PlayerController.instance.NormalAttackDistance * factor), speedModifier * Time.smoothDeltaTime);
@@ -1362,7 +1362,7 @@ public class EnemyController : MonoBehaviour
 				case Constants.PLAYER_ATTACK.ATTACK_DOUBLE_PUNCH:
 					if(health>0)
 					{
-						ChangeState(Constants.ENEMY_STATE.STATE_HURT_PUNCH);
+						ChangeState(Constants.ENEMY_STATE.STATE_HURT_DOUBLE_PUNCH);
 					}
 					else
 					{

@@ -17,9 +17,9 @@ public class EnemyThrowCollisionCheck : MonoBehaviour
 
     void OnTriggerEnter(Collider other)
     {
-        // Assumes every trigger this collider meets carries EnemyThrowCollisionCheck; any other
-        // trigger makes the lookup null.
-        if ((!enemyController.IsHurting) && other.gameObject.GetComponent<EnemyThrowCollisionCheck>().enemyController.IsDeadStateAllowToHurtOtherEnemy)
+        // Only another enemy's EnemyThrowCollisionCheck can hurt this one; other triggers are ignored.
+        EnemyThrowCollisionCheck otherCheck = other.gameObject.GetComponent<EnemyThrowCollisionCheck>();
+        if ((!enemyController.IsHurting) && otherCheck != null && otherCheck.enemyController.IsDeadStateAllowToHurtOtherEnemy)
         {
             enemyController.HurtByOtherDeadEnemy();
         }

@@ -75,6 +75,7 @@ public class HUDIngame : MonoBehaviour
 
         MainMenuScreenManager.instance.gamefailed_Complete = true;
         MainMenuScreenManager.instance.IngameHUD.SetActive(false);
+        int finishedLevelNum = MainMenuScreenManager.instance.LevelNum;
         // Below level 6 the level number advances; at 6 or above only the one-time full-game flag
         // is written.
         if (MainMenuScreenManager.instance.LevelNum < 6)
@@ -87,9 +88,8 @@ public class HUDIngame : MonoBehaviour
             }
             PlayerPrefs.SetInt("Level_No", Math.Max(MainMenuScreenManager.instance.LevelNum, PlayerPrefs.GetInt("Level_No")));
             FlurryAdapter.Instance.LogEvent("GameEndScreen_LevelCompleted");
-            // Runs after the increment, so this ends the timed event for the next level number,
-            // not the one just finished.
-            FlurryAdapter.Instance.EndLogEvent("Level_Number_" + MainMenuScreenManager.instance.LevelNum); 
+            // Ends the timed event of the level just finished, not the next level number.
+            FlurryAdapter.Instance.EndLogEvent("Level_Number_" + finishedLevelNum); 
         }
         else
         {
@@ -107,13 +107,13 @@ public class HUDIngame : MonoBehaviour
         MainMenuScreenManager.instance.GameCompleteScore.text = CurrentScore.ToString();
         FlurryAdapter.Instance.LogEventWithParams("LevelCompleted", new System.Collections.Generic.Dictionary<string, string>
                     {
-                            {"Level_Number",  MainMenuScreenManager.instance.LevelNum.ToString()},
+                            {"Level_Number",  finishedLevelNum.ToString()},
                             {"Score",  CurrentScore.ToString()},
-                            {"Total_Failed_Attempts",  PlayerPrefs.GetInt("Level_Failed_Level_Number_" + MainMenuScreenManager.instance.LevelNum).ToString()},
+                            {"Total_Failed_Attempts",  PlayerPrefs.GetInt("Level_Failed_Level_Number_" + finishedLevelNum).ToString()},
                     });
         // Runs after the failed-attempts count is read into the event parameters; clearing first
         // would report zero.
-        FlurryInfo.Instance.ClearLevelFailed(MainMenuScreenManager.instance.LevelNum);
+        FlurryInfo.Instance.ClearLevelFailed(finishedLevelNum);
 
         // Shows the badge when the score equals the stored best, which includes a tie with an
         // earlier best.

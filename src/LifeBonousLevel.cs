@@ -14,7 +14,6 @@ public class LifeBonousLevel : MonoBehaviour {
 	public static float timerCntr;
     void Awake()
     {
-        instance = this;
         if (instance == null)
         {
             instance = this;
@@ -30,7 +29,8 @@ public class LifeBonousLevel : MonoBehaviour {
     }
 
 	void OnEnable(){
-		instance=this;
+		// A second copy, destroyed in Awake, leaves the kept instance's countdown alone.
+		if(instance!=this){return;}
 		// A stored 0 means nothing saved, so the cooldown starts at the full 600 seconds.
 		timerCntr=PlayerPrefs.GetFloat("Level6Life")==0?TimeSpan:PlayerPrefs.GetFloat("Level6Life");
 		Debug.Log("OnEnable");

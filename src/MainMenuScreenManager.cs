@@ -388,12 +388,11 @@ public class MainMenuScreenManager : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Must not run before a level's HUD has been found, because IngameHUD is dereferenced without
-	/// a null check.
+	/// Does nothing until a level's HUD has been found, as escape does; scenes without one never pause here.
 	/// </summary>
 	public void OnApplicationPause()
 	{
-		if (Application.loadedLevelName != "MainMenu" && Application.loadedLevelName != "StartUpScene" && !gamefailed_Complete && !isLoading)
+		if (Application.loadedLevelName != "MainMenu" && Application.loadedLevelName != "StartUpScene" && !gamefailed_Complete && !isLoading && IngameHUD != null)
 		{
 			IngameHUD.SetActive(false);
 			if (Application.loadedLevelName != "Level_Salaman_Desert" && Application.loadedLevelName != "Level_Salaman_Temple")

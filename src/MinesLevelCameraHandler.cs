@@ -32,10 +32,9 @@ public class MinesLevelCameraHandler : MonoBehaviour {
 				_Target.transform.position, Time.deltaTime * 10f);
 		}
 		if(rotation) {
-			// Time.time grows without bound, so after the first tenth of a second the t value is
-			// above 1 and the camera snaps to the target rotation.
+			// Eases toward the target rotation by ten times the frame time each frame.
 			transform.rotation	 		= Quaternion.Slerp(transform.rotation, 
-				_Target.transform.localRotation, Time.time * 10f);
+				_Target.transform.localRotation, Time.deltaTime * 10f);
 		}
 	}
 

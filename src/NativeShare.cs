@@ -90,6 +90,7 @@ public class NativeShare : MonoBehaviour
         AndroidJavaClass unity = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
         AndroidJavaObject currentActivity = unity.GetStatic<AndroidJavaObject>("currentActivity");
         currentActivity.Call("startActivity", intentObject);
+        intentClass.Dispose(); intentObject.Dispose(); uriClass.Dispose(); fileObject.Dispose(); uriObject.Dispose(); unity.Dispose(); currentActivity.Dispose();
     }
 
     void OnApplicationPause()

@@ -30,6 +30,7 @@ class NotificationHandler {
             title, text,
             smallIcon, largeIcon, bigPictureIcon,
             audio, vibrate, ledLight);
+        usn.Dispose();
     }
 
     /// <summary>
@@ -54,6 +55,7 @@ class NotificationHandler {
                 sound ? 1 : 0, vibrate?1:0, lights?1:0,
                 bigIcon, "notify_icon_small",
                 bgColor.r*0x10000 + bgColor.g*0x100 + bgColor.b);
+            javaClassObject.Dispose();
         }
     }
 
@@ -78,6 +80,7 @@ class NotificationHandler {
                 sound ? 1 : 0, vibrate ? 1 : 0, lights ? 1 : 0,
                 bigIcon, "notify_icon_small",
                 bgColor.r * 0x10000 + bgColor.g * 0x100 + bgColor.b);
+            javaClassObject.Dispose();
         }
     }
 
@@ -90,6 +93,7 @@ class NotificationHandler {
             "com.zenvilin.notification.NotificationManager");
 
         usn.Call("CancelNotification", id);
+        usn.Dispose();
     }
 
     #endregion

@@ -163,7 +163,7 @@ using UnityEngine;
                 isAttacking = true;
                 curStateUpdateDelegate = Update_Teleport;
                 if ((viewPortLeftSideEnemyCnt > 0 && dir == Constants.PLAYER_DIR.DIR_RIGHT) ||
-                    (viewPortRightSideEnemyCnt > 0 && dir == Constants.PLAYER_DIR.DIR_RIGHT)) {
+                    (viewPortRightSideEnemyCnt > 0 && dir == Constants.PLAYER_DIR.DIR_LEFT)) {
                         // A far point one full sensor length ahead of the hero, for example 25
                         // units with the default length.
                         storedTargetPlayerPos = this.transform.TransformPoint(Vector3.forward * AttackSensorLength);
@@ -1066,10 +1066,10 @@ using UnityEngine;
                 
                 if (targetEnemy.IsAllowToAttack()) {
                     if(dir == Constants.PLAYER_DIR.DIR_RIGHT) {
-                        isRightAttackRangeActive = true;
+                        isLeftAttackRangeActive = true;
                     }
                     else {
-                        isLeftAttackRangeActive = true;
+                        isRightAttackRangeActive = true;
                     }
 
                     break;

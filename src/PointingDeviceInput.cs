@@ -21,9 +21,9 @@ public class PointingDeviceInput : MonoBehaviour
 	
 	/// <summary>
 	/// Multiplied by Screen.width, this equals 15% of screen height, the same as the vertical
-	/// limit. On 1920x1080 both are 162 px.
+	/// limit. On 1920x1080 both are 162 px. Read from the screen each time it is used.
 	/// </summary>
-	private float HORIZONTAL_SWIPE_THRESHOLD = 0.15f * Screen.height/Screen.width;
+	private float HORIZONTAL_SWIPE_THRESHOLD { get { return 0.15f * Screen.height/Screen.width; } }
 	private float VERTICAL_SWIPE_THRESHOLD = 0.15f;
 
 	Vector3 mPointerDownPos;

@@ -54,7 +54,7 @@ public class PushPullScript : MonoBehaviour
             }
             else
             {
-                targetVelocity.x = 0.1f;
+                targetVelocity.x = -0.1f;
             }
             // Keeps the current vertical velocity so gravity still acts while pulling.
             targetVelocity.y = boxRigidBody.velocity.y;

@@ -34,9 +34,9 @@ public class PushPullTrigger : MonoBehaviour
         }
         if (character.boxPush)
         {
-            targetPos = transform.position;
+            targetPos = boxRigidBody.transform.position;
             targetPos.x += currPos - prePos;
-            transform.position = targetPos;
+            boxRigidBody.transform.position = targetPos;
             prePos = currPos;
             currPos = character.transform.position.x;
         }

@@ -41,6 +41,7 @@ public class SelfieCam : MonoBehaviour
 
 	void OnDisable ()
 	{
+		camTexture.Stop ();
 	}
 
 	void Update(){
@@ -60,8 +61,8 @@ public class SelfieCam : MonoBehaviour
 		facePixels = new List<PixTex>();
 		// Collects the pixels that are fully opaque in the reference image; these mark where the
 		// face is copied.
-		for (int i=refTextures[selfieImageIndex].height-1;i>0;i--) {
-			for (int j = refTextures[selfieImageIndex].width;j>0;j--) {
+		for (int i=refTextures[selfieImageIndex].height-1;i>=0;i--) {
+			for (int j = refTextures[selfieImageIndex].width-1;j>=0;j--) {
 				if (refTextures[selfieImageIndex].GetPixel(j,i).a == 1) {
 					PixTex tempPix = new PixTex();
 					tempPix.x = j;
@@ -147,6 +148,7 @@ public class SelfieCam : MonoBehaviour
 				finalTextures[selfieImageIndex].SetPixel (pix.x, pix.y, tex.GetPixel (pix.x, pix.y));
 				outputTextures[selfieImageIndex].SetPixel (pix.x, pix.y, tex.GetPixel (pix.x, pix.y));
 			}
+			Destroy (tex);
 			// Apply uploads the changed pixels so the shown and shared textures include the face.
 			finalTextures[selfieImageIndex].Apply ();
 			outputTextures[selfieImageIndex].Apply ();

@@ -120,6 +120,8 @@ public class SoldierAI : MonoBehaviour
     /// </summary>
     public void Reset()
     {
+        // A sound heard before the reset no longer starts the run.
+        StopAllCoroutines();
         // Requires Start to have run, since mAnim is assigned there.
         mAnim.SetTrigger(AnimParam.tGuard);
 

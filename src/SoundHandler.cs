@@ -226,10 +226,10 @@ public class SoundHandler : MonoBehaviour {
     }
 
     public void ResumeeAllSounds() {
-        // Calls Play on every source with a clip, whether or not it was playing before the pause.
+        // Resumes only the sources that were paused while playing; stopped ones stay stopped.
         pause = false;
         foreach (AudioSource a in audioSourceArray) {
-            a.Play();
+            a.UnPause();
         }
     }
 

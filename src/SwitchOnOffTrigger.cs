@@ -14,7 +14,8 @@ public class SwitchOnOffTrigger : MonoBehaviour {
 
     void OnTriggerEnter2D(Collider2D other)
     {
-        if (other.tag.Equals("Player"))
+        // Trigger messages still reach this component once it is disabled after use.
+        if (other.tag.Equals("Player") && this.enabled)
         {
                 character = other.gameObject.GetComponent<wsPlatformCharacter>();
                 character.isAllowedToUseSwitchOnOff = true;

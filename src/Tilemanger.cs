@@ -207,8 +207,8 @@ public class Tilemanger : MonoBehaviour {
 	public void createTile()
 	{
 
+		_tileList = new ArrayList();
 		for (int i = 0; i < box; i++) {
-			_tileList = new ArrayList();
 			_tile.SetActive(true);
 			obj = Instantiate (_tile);
 			obj.transform.parent =   gameObject.transform;

@@ -48,16 +48,16 @@ public class TweenTimeScale : MonoBehaviour {
 
 		if(StartDelayCnt < StartDelay)
 		{
-			// smoothDeltaTime follows timeScale, so the delay and the progress slow as the tween
-			// lowers it. At timeScale 0 they stop advancing.
-			StartDelayCnt += Time.smoothDeltaTime;
+			// Unscaled time, so the delay and the progress keep their pace whatever timeScale the
+			// tween sets, 0 included.
+			StartDelayCnt += Time.unscaledDeltaTime;
 			return;
 		}
 
 		if(!isReverse)
-			TimerCnt += Time.smoothDeltaTime/Duration;
+			TimerCnt += Time.unscaledDeltaTime/Duration;
 		else
-			TimerCnt -= Time.smoothDeltaTime/Duration;
+			TimerCnt -= Time.unscaledDeltaTime/Duration;
 
 		switch(AnimatonType)
 		{
@@ -69,7 +69,7 @@ public class TweenTimeScale : MonoBehaviour {
 			break;
 		case ANIM_TYPE.LOOP:
 			if(TimerCnt >= 1)
-				TimerCnt = Time.smoothDeltaTime;
+				TimerCnt = Time.unscaledDeltaTime;
 			
 			break;
 		case ANIM_TYPE.PING_PONG:

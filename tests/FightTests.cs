@@ -95,10 +95,15 @@ namespace Tests
             using (GameRun run = Temple())
             {
                 PlayerController player = PlayerController.instance;
+                float camStart = Camera.main.transform.position.x;
                 run.Do("hold 600 240 0.8");
+                float cam = Camera.main.transform.position.x;      // the hills trail the camera at half its travel
+                Assert.True(cam < camStart - 5f);
+                Assert.Equal(camStart + (cam - camStart) / 2, X("HillsLayer"), 2);
                 Assert.Single(EnemySpwanManager.instance.ActiveGroupTaskList);
                 Assert.Equal(4, EnemySpwanManager.instance.backupEnemyList.Count);
                 EnemyController enemy = Enemies().Single();
+                Assert.Equal(2f, enemy.XP);                           // the normal enemy's configured xp
                 Assert.True(enemy.transform.position.x < Camera.main.ViewportToWorldPoint(new Vector3(1f, 0.5f, 50f)).x);   // off the right edge
                 run.Do("wait 2");
                 Assert.Equal(Constants.PLAYER_STATE.STATE_HURT, player.PlayerState);
@@ -145,7 +150,22 @@ namespace Tests
                 Assert.NotEqual(Vector3.zero, EngineHost.Find("CameraZoom").transform.localPosition);
                 Assert.Equal(3, HudScreenManager.instance.EnemyEvadeCnt);
                 Until(run, () => Time.timeScale == 1f, 6);
+                run.Do("wait 0.3");
                 Assert.Equal(Vector3.zero, EngineHost.Find("CameraZoom").transform.localPosition);
+            }
+        }
+
+        [Fact]
+        public void TheCameraSceneEndsEvenWhenTheGirlAndHeroStandBeyondTheLevelBound()
+        {
+            using (GameRun run = Temple())
+            {
+                run.Do("hold 600 240 1.5", "wait 1", "hold 600 240 0.8");
+                Until(run, () => GirlFollower.instance.currState == GirlFollower.GIRL_STATE.CAUGHT_BY_ENEMY);
+                run.Do("move Girl 15 0", "move Player 20 0", "wait 9");   // both past the start's bound
+                Assert.Equal(1f, Time.timeScale);
+                Assert.Equal(25f, Camera.main.orthographicSize);
+                Assert.Equal(CameraControllerFighLevel.instance.MaxBound, CameraControllerFighLevel.instance.transform.position.x, 3);
             }
         }
 

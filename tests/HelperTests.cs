@@ -107,6 +107,10 @@ namespace Tests
                 run.Do("wait 2");
                 Assert.Equal(1f, Time.timeScale);
                 Assert.False(tween.enabled);
+                tween.FromTimeScale = 0f;                       // from a stop, it still runs its course
+                tween.Play();
+                run.Do("wait 2");
+                Assert.Equal(0.5f, Time.timeScale);
             }
         }
 

@@ -208,7 +208,14 @@ namespace Tests
                 run.Do("click Level6TimerButton");
                 Assert.Equal("Level_Salaman_Time_Fight", Application.loadedLevelName);
                 Assert.False(LifeBonousLevel.isAbleToPlay);
-                Assert.InRange(PlayerPrefs.GetFloat("Level6Life"), 599.9f, 600f);
+                Assert.InRange(LifeBonousLevel.timerCntr, 599.9f, 600f);
+                // The cooldown is kept across scenes: it counts on in the level, and the menu's copy changes nothing.
+                run.Do("wait 4.6", "tap 600 100", "wait 30", "click Pause", "click Home", "wait 0.1");
+                Assert.Equal("MainMenu", Application.loadedLevelName);
+                Assert.Single(UnityEngine.Object.FindObjectsOfType<LifeBonousLevel>());
+                Assert.InRange(LifeBonousLevel.timerCntr, 560f, 575f);
+                run.Do("quit");
+                Assert.Equal(LifeBonousLevel.timerCntr, PlayerPrefs.GetFloat("Level6Life"));
             }
         }
 

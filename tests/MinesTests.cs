@@ -219,6 +219,7 @@ namespace Tests
                 string board = SavedPath;
                 Assert.Contains("Do Not Generate New Path", run.Do("click MinesChallenge", "wait 0.5"));
                 Assert.Equal(board, SavedPath);
+                Assert.DoesNotContain("Exception", run.Do("wait 7", "quit"));   // the app pausing here, with no level HUD
             }
         }
 

@@ -153,6 +153,8 @@ namespace Tests
                 Assert.Equal(90f, EngineHost.Find("LeverHandle").transform.eulerAngles.z, 1);
                 Assert.False(Get<SwitchOnOffTrigger>("Lever").enabled);
                 Assert.False(Control.character.isAllowedToUseSwitchOnOff);
+                run.Do("move Girl 10 0.5", "wait 0.1", "move Girl 40 0.5", "wait 0.1");   // back at the used lever
+                Assert.False(Control.character.isAllowedToUseSwitchOnOff);
             }
         }
 
@@ -172,9 +174,11 @@ namespace Tests
                 run.Do("click ActionButton", "move Girl 50.5 0.5", "wait 0.1");
                 Assert.False(Control.character.boxPush);
                 Assert.Equal(51f, box.transform.position.x, 3);      // let go: it stays
+                Control.character.facingRight = false;
                 Control.character.boxPull = true;                     // pull moves the body: the engine's part
                 run.Do("wait 0.1");
                 Assert.Equal(1f, box.mass);
+                Assert.Equal(-0.1f, box.velocity.x);                  // facing left, it goes left
                 run.Do("move Girl 45 0.5", "wait 0.1");
                 Assert.False(Control.character.boxPull);
                 Assert.False(Control.character.isAllowedToUsePushPull);
@@ -185,8 +189,14 @@ namespace Tests
                 run.Do("move Girl 85 0.5", "wait 0.1");
                 Assert.False(Control.character.isStrictCrowl);
 
-                // Mountain: the crawl zone is Salman's; the rock crushes only the grounded, unselected girl.
-                run.Do("load Girl_Mountain_Level", Start, "move Girl 80 0.5", "move Salman 80 0.5", "wait 0.1");
+                // Mountain: the rock block's push zone is a child of it, and pushing moves the block.
+                run.Do("load Girl_Mountain_Level", Start, "move Salman 59.1 0.5", "wait 0.1", "click ActionButton", "wait 0.1",
+                    "move Salman 59.6 0.5", "move Salman 60.1 0.5", "wait 0.1");
+                Assert.Equal(61f, EngineHost.Find("RockBlock").transform.position.x, 3);
+                Assert.Equal(61f, EngineHost.Find("RockBlockZone").transform.position.x, 3);
+
+                // The crawl zone is Salman's; the rock crushes only the grounded, unselected girl.
+                run.Do("click ActionButton", "move Girl 80 0.5", "move Salman 80 0.5", "wait 0.1");
                 Assert.False(Control.alternetCharacter.isStrictCrowl);
                 Assert.True(Control.defaultCharacter.isStrictCrowl);
                 run.Do("move Salman 70 0.5", "wait 0.1");
@@ -242,6 +252,13 @@ namespace Tests
                 Assert.Equal(PlatformLevelScene.BunkerX, soldier.position.x);
                 Assert.True(Active("VisionReached") && !Active("VisionRunning"));
                 Assert.True(Shows("tInBunker", "Soldier"));
+
+                // A sound heard just before a failure and retry does not start him after the reset.
+                run.Do("move Girl 130 0.5", "wait 1", "click GameFailed_Retry", "wait 4.6");
+                Assert.Equal(PlatformLevelScene.SoldierX, soldier.position.x);
+                run.Do("move Girl 100 0.5", "wait 0.2", "move Girl 130 0.5", "wait 0.6", "click GameFailed_Retry", "wait 2");
+                Assert.Equal(PlatformLevelScene.SoldierX, soldier.position.x);
+                Assert.True(Active("VisionInside") && !Active("VisionRunning"));
             }
         }
 
@@ -302,12 +319,15 @@ namespace Tests
                 Assert.Equal("Ladder", Playing(1));
                 SoundHandler.instance.PlayEnemySound(SoundHandler.SOUND_TYPE.FOUND_COLLECTABLE);
                 Assert.Equal("Collectable", Playing(2));
+                run.Do("wait 1.1");
+                Assert.Equal("-", Playing(2));
 
                 run.Do("click Pause");
                 Assert.True(Active("PauseScreen"));
                 Assert.Equal("---", Playing(0) + Playing(1) + Playing(2));
                 run.Do("click Pause_Continue");
                 Assert.Equal("LevelTheme", Playing(0));
+                Assert.Equal("-", Playing(2));                       // a sound that had ended does not start again
 
                 // Mountain's rock block gives the rock clip.
                 run.Do("load Girl_Mountain_Level", Start, "move Salman 59.5 0.5", "wait 0.1");

@@ -105,6 +105,33 @@ namespace Tests
         }
 
         [Fact]
+        public void AnEnemyBehindLightsTheBarOnItsSideAndADashTowardASeenEnemyAimsTheFullSensorLength()
+        {
+            using (GameRun run = TimeFight())
+            {
+                PlayerController player = PlayerController.instance;
+                run.Do("tap 600 100", "wait 0.5", "tap 100 240");   // facing left, the first enemy comes from behind (world -x)
+                Assert.Equal(Constants.PLAYER_DIR.DIR_LEFT, player.Dir);
+                EnemyController first = UnityEngine.Object.FindObjectsOfType<EnemyController>().Where(e => !e.IsDead).OrderBy(e => Math.Abs(e.transform.position.x - player.transform.position.x)).First();
+                Until(run, () => player.transform.position.x - first.transform.position.x < 24f, 3);
+                Assert.True(player.IsRightAttackRangeActive);
+                Assert.False(player.IsLeftAttackRangeActive);
+
+                // Dashing right until an enemy shows on the left, beyond the sensor: a dash toward it aims 25 units ahead.
+                Func<EnemyController> left = () => UnityEngine.Object.FindObjectsOfType<EnemyController>().FirstOrDefault(e => !e.IsDead && e.transform.position.x - player.transform.position.x > 25f);
+                for (int i = 0; i < 60 && left() == null; i++)
+                    run.Do("tap 600 240", "wait 0.4");
+                Until(run, () => player.PlayerState == Constants.PLAYER_STATE.STATE_IDLE && player.viewPortRightSideEnemyCnt > 0, 2);
+                float x = player.transform.position.x;
+                EngineHost.TouchDown(new Vector2(100f, 240f));
+                run.Do("wait 0.0333");
+                Assert.Equal(Constants.PLAYER_STATE.STATE_TELEPORT, player.PlayerState);
+                Assert.Equal(x + 25f, SceneKit.Get<Vector3>(player, "storedTargetPlayerPos").x, 3);
+                EngineHost.TouchUp();
+            }
+        }
+
+        [Fact]
         public void CaughtGirlsBarDrainsAtAQuarterRateThenTheLevelCompletesWithSecondsPlusEvadedAsScore()
         {
             DateTime started = DateTime.Now;

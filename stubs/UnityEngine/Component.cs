@@ -69,6 +69,8 @@ namespace UnityEngine
             return Coroutines.Start(this, routine);
         }
 
+        public void StopAllCoroutines() { Coroutines.Stop(this, c => true); }
+
         public void Invoke(string methodName, float time) { Coroutines.AddInvoke(this, methodName, time, 0f); }
     }
 }
