@@ -18,12 +18,12 @@ public class CharacterMovement : MonoBehaviour {
 	}
 
 	public enum Movement {
-		Left 		= (int)0,
-		Right		= (int)1,
-		Up			= (int)2,
-		Down		= (int)3,
-		Walk		= (int)4,
-		Idle		= (int)5
+		Left 		= 0,
+		Right		= 1,
+		Up			= 2,
+		Down		= 3,
+		Walk		= 4,
+		Idle		= 5
 	}
 
 	[SerializeField]

@@ -15,7 +15,7 @@ public class RagdollEffect : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 	
-		r_Array = gameObject.GetComponentsInChildren<Rigidbody>() as Rigidbody[];
+		r_Array = gameObject.GetComponentsInChildren<Rigidbody>();
 
 		foreach(Rigidbody r in r_Array)
 		{

@@ -14,10 +14,10 @@ public class SwipeArrowManager : MonoBehaviour {
 	/// Each value is the arrow's Y rotation in degrees, read back by casting the enum to int.
 	/// </summary>
 	public enum Direction {
-		Up 		= (int)0,
-		Down 	= (int)(180f),
-		Left 	= (int)(270f),
-		Right 	= (int)(90f)
+		Up 		= 0,
+		Down 	= 180,
+		Left 	= 270,
+		Right 	= 90
 	}
 
 	private Tween _ArrowMoveTween;
