@@ -104,11 +104,11 @@ public class PathDataBase : MonoBehaviour {
 		currLevelNumber-=1;
 		// Integer division: levels 1-7 give 3 mines, 8-14 give 4, and the count stops rising at 12
 		// from level 64 on.
-		int extraFestCount = currLevelNumber/mMinesCheckpoint;
-		if ((mMinNoofMines+extraFestCount)>=mMaxNoofMines) {
+		int extraMinesCount = currLevelNumber/mMinesCheckpoint;
+		if ((mMinNoofMines+extraMinesCount)>=mMaxNoofMines) {
 			return mMaxNoofMines;
 		}
-		return (mMinNoofMines+extraFestCount);
+		return (mMinNoofMines+extraMinesCount);
 
 	}
 }

@@ -98,8 +98,8 @@ public class PointingDeviceInput : MonoBehaviour
 
 		bool left = false;
 		bool right = false;
-		bool down = false;
 		bool up = false;
+		bool down = false;
 
 		if( x < 0.0f )
 		{
@@ -114,11 +114,11 @@ public class PointingDeviceInput : MonoBehaviour
 		{
 			// This is set when the pointer moved up, so it yields TOP, TOP_LEFT or TOP_RIGHT
 			// below.
-			down = true;
+			up = true;
 		}
 		else
 		{
-			up = true;
+			down = true;
 		}
 
 		if ( Mathf.Abs(x) >= Screen.width * HORIZONTAL_SWIPE_THRESHOLD  &&  Mathf.Abs(y) < Screen.height * VERTICAL_SWIPE_THRESHOLD ) 
@@ -133,7 +133,7 @@ public class PointingDeviceInput : MonoBehaviour
 		}
 		else if ( Mathf.Abs(y) >= Screen.height * VERTICAL_SWIPE_THRESHOLD   &&  Mathf.Abs(x) < Screen.width * HORIZONTAL_SWIPE_THRESHOLD  ) 
 		{
-			if( down )
+			if( up )
 			{
 				return SWIPE.TOP;
 			}
@@ -145,15 +145,15 @@ public class PointingDeviceInput : MonoBehaviour
 			// Reached when both distances pass their limits.
 			if( _DiagonalSwipe )
 			{
-				if ( down && left  ) 
+				if ( up && left  ) 
 				{
 					return SWIPE.TOP_LEFT;
 				}
-				else if ( down && right  ) 
+				else if ( up && right  ) 
 				{
 					return SWIPE.TOP_RIGHT;
 				}  
-				else if ( up && left  ) 
+				else if ( down && left  ) 
 				{
 					return SWIPE.DOWN_LEFT;
 				}

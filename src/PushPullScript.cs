@@ -81,13 +81,13 @@ public class PushPullScript : MonoBehaviour
                     // Crushing only counts for a grounded, unselected character below the box.
                     if (character.transform.position.y < transform.position.y)
                     {
-                        // player_top holds this box's bottom edge and other_bot the character's
+                        // boxBottom holds this box's bottom edge and characterTop the character's
                         // top edge. For example, a box at y 2 with height 1 and a character at y 1
                         // with height 1 give 1.5 and 1.5, a gap of 0, so the character respawns.
-                        float player_top = transform.position.y - gameObject.GetComponent<BoxCollider2D>().size.y / 2;
-                        float other_bot = character.transform.position.y + character.gameObject.GetComponent<BoxCollider2D>().size.y / 2;
-                        Debug.Log("Dif =" + Mathf.Abs(player_top - other_bot));
-                        if (Mathf.Abs(player_top - other_bot) < 0.5f)
+                        float boxBottom = transform.position.y - gameObject.GetComponent<BoxCollider2D>().size.y / 2;
+                        float characterTop = character.transform.position.y + character.gameObject.GetComponent<BoxCollider2D>().size.y / 2;
+                        Debug.Log("Dif =" + Mathf.Abs(boxBottom - characterTop));
+                        if (Mathf.Abs(boxBottom - characterTop) < 0.5f)
                         {
                             character.respawn();
                         }

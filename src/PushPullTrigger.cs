@@ -60,12 +60,12 @@ public class PushPullTrigger : MonoBehaviour
                     // trigger.
                     if (character.transform.position.y < transform.position.y)
                     {
-                        // player_top is the trigger's bottom edge and other_bot the character's
+                        // triggerBottom is the trigger's bottom edge and characterTop the character's
                         // top edge; a gap under 0.5 respawns the character.
-                        float player_top = transform.position.y - gameObject.GetComponent<BoxCollider2D>().size.y / 2;
-                        float other_bot = character.transform.position.y + character.gameObject.GetComponent<BoxCollider2D>().size.y / 2;
-                        Debug.Log("Dif =" + Mathf.Abs(player_top - other_bot));
-                        if (Mathf.Abs(player_top - other_bot) < 0.5f)
+                        float triggerBottom = transform.position.y - gameObject.GetComponent<BoxCollider2D>().size.y / 2;
+                        float characterTop = character.transform.position.y + character.gameObject.GetComponent<BoxCollider2D>().size.y / 2;
+                        Debug.Log("Dif =" + Mathf.Abs(triggerBottom - characterTop));
+                        if (Mathf.Abs(triggerBottom - characterTop) < 0.5f)
                         {
                             character.respawn();
                         }

@@ -31,10 +31,10 @@ public class RockFallDeathCondition : MonoBehaviour
                         // Respawns when the rock's bottom edge is within 0.5 units of the
                         // character's top edge. BoxCollider2D sizes are local and not scaled by
                         // the transform.
-                        float player_top = transform.position.y - gameObject.GetComponent<BoxCollider2D>().size.y / 2;
-                        float other_bot = character.transform.position.y + character.gameObject.GetComponent<BoxCollider2D>().size.y / 2;
-                        Debug.Log("Dif =" + Mathf.Abs(player_top - other_bot));
-                        if (Mathf.Abs(player_top - other_bot) < 0.5f)
+                        float rockBottom = transform.position.y - gameObject.GetComponent<BoxCollider2D>().size.y / 2;
+                        float characterTop = character.transform.position.y + character.gameObject.GetComponent<BoxCollider2D>().size.y / 2;
+                        Debug.Log("Dif =" + Mathf.Abs(rockBottom - characterTop));
+                        if (Mathf.Abs(rockBottom - characterTop) < 0.5f)
                         {
                             character.respawn();
                         }

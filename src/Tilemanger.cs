@@ -12,7 +12,7 @@ public class Tilemanger : MonoBehaviour {
 	[SerializeField]
 	public int box = 20;
 	public int row;
-	GameObject obj;
+	GameObject tileObject;
 
 	private int[] Minesrow = {0,1,2,3,4};
 	private int[] MinesColums = {0,1,2,3};
@@ -210,10 +210,10 @@ public class Tilemanger : MonoBehaviour {
 		_tileList = new ArrayList();
 		for (int i = 0; i < box; i++) {
 			_tile.SetActive(true);
-			obj = Instantiate (_tile);
-			obj.transform.parent =   gameObject.transform;
-			_tileList.Add(obj);
-			obj.name = "Tile " + i;
+			tileObject = Instantiate (_tile);
+			tileObject.transform.parent =   gameObject.transform;
+			_tileList.Add(tileObject);
+			tileObject.name = "Tile " + i;
 		}
 	}
 }
