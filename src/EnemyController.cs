@@ -464,7 +464,7 @@ public class EnemyController : MonoBehaviour
 			case Constants.ENEMY_STATE.STATE_IDLE:
 				currStateUpdate = Update_Idle;
                 enemyAnim.Play("Idle");
-				enemyAnim["Idle"].speed = 1.0f;
+				enemyAnim["Idle"].speed = Constants.ENEMY_ANIM_SPEED.ANIM_IDLE_SPEED;
 				break;
 			case Constants.ENEMY_STATE.STATE_WALK:
 				
@@ -472,7 +472,7 @@ public class EnemyController : MonoBehaviour
 				
 				currStateUpdate = Update_Run;
                 enemyAnim.Play("Walk");
-				enemyAnim["Walk"].speed = 1.0f;
+				enemyAnim["Walk"].speed = Constants.ENEMY_ANIM_SPEED.ANIM_WALK_SPEED;
 				break;
 			case Constants.ENEMY_STATE.STATE_RUN:
 				
@@ -480,7 +480,7 @@ public class EnemyController : MonoBehaviour
 				
 				currStateUpdate = Update_Run;
                 enemyAnim.Play("Run");
-				enemyAnim["Run"].speed = 1.0f* speedMultiplyer;
+				enemyAnim["Run"].speed = Constants.ENEMY_ANIM_SPEED.ANIM_RUN_SPEED* speedMultiplyer;
 					
 				break;
 				
@@ -507,7 +507,7 @@ public class EnemyController : MonoBehaviour
 
 				currStateUpdate = Update_Punch;
                 enemyAnim.Play("SinglePunch");
-				enemyAnim["SinglePunch"].speed = 2.0f;
+				enemyAnim["SinglePunch"].speed = Constants.ENEMY_ANIM_SPEED.ANIM_PUNCH_SPEED;
 				break;
 			case Constants.ENEMY_STATE.STATE_KICK:
 				
@@ -516,7 +516,7 @@ public class EnemyController : MonoBehaviour
 				
 				currStateUpdate = Update_Kick;
                 enemyAnim.Play("Kick");
-				enemyAnim["Kick"].speed = 2.0f;
+				enemyAnim["Kick"].speed = Constants.ENEMY_ANIM_SPEED.ANIM_KICK_SPEED;
 				break;
 
             case Constants.ENEMY_STATE.STATE_JUMP_KICK:
@@ -526,7 +526,7 @@ public class EnemyController : MonoBehaviour
 				
 				currStateUpdate = Update_Jump_Kick;
                 enemyAnim.Play("Kick");
-				enemyAnim["Kick"].speed = 2.0f;
+				enemyAnim["Kick"].speed = Constants.ENEMY_ANIM_SPEED.ANIM_JUMP_KICK_SPEED;
 				break;
 				
 			// No update delegate is set here, so the previous state's update keeps running.
@@ -536,38 +536,38 @@ public class EnemyController : MonoBehaviour
 			case Constants.ENEMY_STATE.STATE_HURT_COMBO_2:
 				currStateUpdate 		= Update_Hurt_Combo_2;
 				enemyAnim.Play("combo2_hurt");
-				enemyAnim["combo2_hurt"].speed 		= 2.0f;
+				enemyAnim["combo2_hurt"].speed 		= Constants.ENEMY_ANIM_SPEED.ANIM_HURT_COMBO_2_SPEED;
 				SendBackToEnemyPool();
 				break;
 			case Constants.ENEMY_STATE.STATE_HURT_COMBO_3:
 				currStateUpdate 		= Update_Hurt_Combo_3;
 				enemyAnim.Play("combo3_hurt");
-				enemyAnim["combo3_hurt"].speed 		= 2.0f;
+				enemyAnim["combo3_hurt"].speed 		= Constants.ENEMY_ANIM_SPEED.ANIM_HURT_COMBO_3_SPEED;
 				SendBackToEnemyPool();
 				break;
 			case Constants.ENEMY_STATE.STATE_HURT_COMBO_4:
 				currStateUpdate 		= Update_Hurt_Combo_4;
 				enemyAnim.Play("combo4_hurt");
-				enemyAnim["combo4_hurt"].speed 		= 2.0f;
+				enemyAnim["combo4_hurt"].speed 		= Constants.ENEMY_ANIM_SPEED.ANIM_HURT_COMBO_4_SPEED;
 				SendBackToEnemyPool();
 				break;
 			case Constants.ENEMY_STATE.STATE_HURT_COMBO_5:
 				currStateUpdate 		= Update_Hurt_Combo_5;
 				enemyAnim.Play("combo5_hurt");
-				enemyAnim["combo5_hurt"].speed 		= 2.0f;
+				enemyAnim["combo5_hurt"].speed 		= Constants.ENEMY_ANIM_SPEED.ANIM_HURT_COMBO_5_SPEED;
 				SendBackToEnemyPool();
 				break;
 			case Constants.ENEMY_STATE.STATE_HURT_COMBO_6:
 				currStateUpdate 		= Update_Hurt_Combo_6;
 				enemyAnim.Play("combo6_hurt");
-				enemyAnim["combo6_hurt"].speed 		= 2.0f;
+				enemyAnim["combo6_hurt"].speed 		= Constants.ENEMY_ANIM_SPEED.ANIM_HURT_COMBO_6_SPEED;
 				SendBackToEnemyPool();
 				break;
 				
 			case Constants.ENEMY_STATE.STATE_WAIT_FOR_TURN:
 				currStateUpdate = Update_Wait_For_Turn;
                 enemyAnim.Play("Idle");
-				enemyAnim["Idle"].speed = 2.0f;
+				enemyAnim["Idle"].speed = Constants.ENEMY_ANIM_SPEED.ANIM_WAIT_FOR_TURN_SPEED;
 				break;
 
             case Constants.ENEMY_STATE.STATE_HURT_PUNCH:
@@ -576,7 +576,7 @@ public class EnemyController : MonoBehaviour
 
                 currStateUpdate = Update_Hurt_Punch;
                 enemyAnim.Play("Hurt");
-                enemyAnim["Hurt"].speed = 4.0f;
+                enemyAnim["Hurt"].speed = Constants.ENEMY_ANIM_SPEED.ANIM_HURT_PUNCH_SPEED;
 				// The side-flip choice is indexed by hits remaining: health 100 against a hero
 				// Damage of 25 gives an array of 4 entries, and after the first hit (health 75)
 				// this reads entry 3. A 0 means the enemy should end up on the left, a 1 on the
@@ -602,7 +602,7 @@ public class EnemyController : MonoBehaviour
 
                 currStateUpdate = Update_Hurt_Kick;
                 enemyAnim.Play("Hurt");
-                enemyAnim["Hurt"].speed = 4.0f;
+                enemyAnim["Hurt"].speed = Constants.ENEMY_ANIM_SPEED.ANIM_HURT_KICK_SPEED;
 				if(hitCntArray[(int)(health/ PlayerController.instance.Damage)] == 0)
 				{
 					if(dir != Constants.ENEMY_DIR.DIR_LEFT)
@@ -624,7 +624,7 @@ public class EnemyController : MonoBehaviour
 
                 currStateUpdate = Update_Hurt_Double_Punch;
                 enemyAnim.Play("Hurt");
-                enemyAnim["Hurt"].speed = 4.0f;
+                enemyAnim["Hurt"].speed = Constants.ENEMY_ANIM_SPEED.ANIM_HURT_DOUBLE_PUNCH_SPEED;
                 break;
 			case Constants.ENEMY_STATE.STATE_HURT_ROUND_KICK:
 				
@@ -632,19 +632,19 @@ public class EnemyController : MonoBehaviour
 
                 currStateUpdate = Update_Hurt_Round_Kick;
                 enemyAnim.Play("Hurt");
-                enemyAnim["Hurt"].speed = 4.0f;
+                enemyAnim["Hurt"].speed = Constants.ENEMY_ANIM_SPEED.ANIM_HURT_ROUND_KICK_SPEED;
                 break;
 			
 			case Constants.ENEMY_STATE.STATE_GET_UP:
                 currStateUpdate = Update_Get_Up;
                 enemyAnim.Play("getup");
-                enemyAnim["getup"].speed = 2.0f;
+                enemyAnim["getup"].speed = Constants.ENEMY_ANIM_SPEED.ANIM_GET_UP_SPEED;
 				break;
 				
 			case Constants.ENEMY_STATE.STATE_WAIT_FOR_HURT:
 				currStateUpdate = Update_Wait_For_Hurt;
                 enemyAnim.Play("Idle");
-				enemyAnim["Idle"].speed = 2.0f;
+				enemyAnim["Idle"].speed = Constants.ENEMY_ANIM_SPEED.ANIM_WAIT_FOR_HURT_SPEED;
 				break;
 
 
@@ -652,7 +652,7 @@ public class EnemyController : MonoBehaviour
 				isSideChanging = true;
 				currStateUpdate = Update_Side_Change;
                 enemyAnim.Play("Somersault");
-				enemyAnim["Somersault"].speed = 4.0f;
+				enemyAnim["Somersault"].speed = Constants.ENEMY_ANIM_SPEED.ANIM_SIDE_CHANGE_SPEED;
 				break;
 
 
@@ -660,7 +660,7 @@ public class EnemyController : MonoBehaviour
 				timerCnt = 0;
 				currStateUpdate = Update_COOL_DOWN;
                 enemyAnim.Play("Idle");
-				enemyAnim["Idle"].speed = 2.0f;
+				enemyAnim["Idle"].speed = Constants.ENEMY_ANIM_SPEED.ANIM_COOL_DOWN_SPEED;
 				break;
 			case Constants.ENEMY_STATE.STATE_RESET_FROM_RAGDOLL:
 				timerCnt = 0;
@@ -669,13 +669,13 @@ public class EnemyController : MonoBehaviour
 				// The body is parked far off-screen before the object is deactivated for reuse.
 				gameObject.transform.position = new Vector3(1000.0f, transform.position.y, transform.position.z);
                 enemyAnim.Play("Idle");
-				enemyAnim["Idle"].speed = 1.0f;
+				enemyAnim["Idle"].speed = Constants.ENEMY_ANIM_SPEED.ANIM_RESET_FROM_RAGDOLL_SPEED;
 				break;
 				
 			case Constants.ENEMY_STATE.STATE_CATCHING_THE_GIRL:
 				currStateUpdate = Update_Catching_Girl;
 				enemyAnim.Play("Run");
-				enemyAnim["Run"].speed = 1.0f;
+				enemyAnim["Run"].speed = Constants.ENEMY_ANIM_SPEED.ANIM_CATCHING_THE_GIRL_SPEED;
 				
 				break;
 				
@@ -683,7 +683,7 @@ public class EnemyController : MonoBehaviour
 				isGirlHodingAnimationPart2 = false;
 				currStateUpdate = Update_Holding_Girl;
 				enemyAnim.Play("HoldGirlHolding");
-				enemyAnim["HoldGirlHolding"].speed = 1.0f;
+				enemyAnim["HoldGirlHolding"].speed = Constants.ENEMY_ANIM_SPEED.ANIM_HOLDING_GIRL_PART_1_SPEED;
 				
 				GirlFollower.instance.ChangeState(GirlFollower.GIRL_STATE.CAUGHT_BY_ENEMY);
 				GirlFollower.instance.holdingEnemy = this;
@@ -787,7 +787,7 @@ public class EnemyController : MonoBehaviour
 		else
 		{
 			timerCnt += Time.deltaTime;
-			if(timerCnt > 2)
+			if(timerCnt > Constants.ENEMY_COOL_DOWN_TIME)
 			{
 				ChangeState(Constants.ENEMY_STATE.STATE_WAIT_FOR_TURN);
 			}
@@ -831,7 +831,7 @@ public class EnemyController : MonoBehaviour
 		// read.
 		Ray ray = new Ray(transform.TransformPoint(Vector3.up * 5 + Vector3.forward * 0.5f ), transform.forward * SensorLength);
 		RaycastHit hit;
-		LayerMask mask = (LayerMask)(1<<15);
+		LayerMask mask = 1<<Constants.LAYER_ENEMY3;
 		if (Physics.Raycast (ray, out hit, SensorLength,mask)) 
 		{
 			EnemyController enemy = hit.collider.gameObject.GetComponent<EnemyThrowCollisionCheck>().enemyController;
@@ -880,7 +880,7 @@ public class EnemyController : MonoBehaviour
 		}
 		else
 		{
-			enemyAnim["Run"].speed = 1.0f* speedMultiplyer;
+			enemyAnim["Run"].speed = Constants.ENEMY_ANIM_SPEED.ANIM_RUN_SPEED* speedMultiplyer;
 		}
 		
 		transform.position = Vector3.MoveTowards(transform.position, PlayerController.instance.transform.TransformPoint(Vector3.forward * PlayerController.instance.NormalAttackDistance * factor), speedModifier * Time.smoothDeltaTime);
@@ -916,7 +916,7 @@ public class EnemyController : MonoBehaviour
 
 		Ray ray = new Ray(transform.TransformPoint(Vector3.up * 5 + Vector3.forward * 0.5f ), transform.forward * SensorLength);
 		RaycastHit hit;
-		LayerMask mask = (LayerMask)(1<<15);
+		LayerMask mask = 1<<Constants.LAYER_ENEMY3;
 		if (Physics.Raycast (ray, out hit,SensorLength,mask)) 
 		{
 			EnemyController enemy = hit.collider.gameObject.GetComponent<EnemyThrowCollisionCheck>().enemyController;

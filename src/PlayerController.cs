@@ -109,7 +109,7 @@ using UnityEngine;
                 // again.
                 curStateUpdateDelegate = Update_Idle;
                 PlayerAnim.Play("Idle");
-                PlayerAnim["Idle"].speed = 1;
+                PlayerAnim["Idle"].speed = Constants.PLAYER_ANIM_SPEED.ANIM_IDLE_SPEED;
                 break;
             case Constants.PLAYER_STATE.STATE_RUN:
 
@@ -117,7 +117,7 @@ using UnityEngine;
                     
                 curStateUpdateDelegate = Update_Run;
                 PlayerAnim.Play("Run");
-                PlayerAnim["Run"].speed = 1;
+                PlayerAnim["Run"].speed = Constants.PLAYER_ANIM_SPEED.ANIM_RUN_SPEED;
                 break;
             case Constants.PLAYER_STATE.STATE_PUNCH:
 
@@ -127,7 +127,7 @@ using UnityEngine;
                 isAttacking = true;
                 curStateUpdateDelegate = Update_Punch;
                 PlayerAnim.Play("punch");
-                PlayerAnim["punch"].speed = 2;
+                PlayerAnim["punch"].speed = Constants.PLAYER_ANIM_SPEED.ANIM_PUNCH_SPEED;
                 break;
             case Constants.PLAYER_STATE.STATE_KICK:
 
@@ -137,7 +137,7 @@ using UnityEngine;
 
                 curStateUpdateDelegate = Update_Kick;
                 PlayerAnim.Play("kick");
-                PlayerAnim["kick"].speed = 4;
+                PlayerAnim["kick"].speed = Constants.PLAYER_ANIM_SPEED.ANIM_KICK_SPEED;
                 break;
             case Constants.PLAYER_STATE.STATE_DOUBLE_PUNCH:
 
@@ -146,7 +146,7 @@ using UnityEngine;
                 isAttacking = true;
                 curStateUpdateDelegate = Update_Double_Punch;
                 PlayerAnim.Play("DoublePunch");
-                PlayerAnim["DoublePunch"].speed = 4;
+                PlayerAnim["DoublePunch"].speed = Constants.PLAYER_ANIM_SPEED.ANIM_DOUBLE_PUNCH_SPEED;
                 break;
             case Constants.PLAYER_STATE.STATE_ROUND_KICK:
 
@@ -155,7 +155,7 @@ using UnityEngine;
                 isAttacking = true;
                 curStateUpdateDelegate = Update_Round_Kick;
                 PlayerAnim.Play("FlyingKick");
-                PlayerAnim["FlyingKick"].speed = 1.2f;
+                PlayerAnim["FlyingKick"].speed = Constants.PLAYER_ANIM_SPEED.ANIM_ROUND_KICK_SPEED;
                 break;
             case Constants.PLAYER_STATE.STATE_TELEPORT:
                 // Teleport is the dash toward an enemy, shown with the run animation. With no
@@ -173,7 +173,7 @@ using UnityEngine;
                         storedTargetPlayerPos = this.transform.TransformPoint(Vector3.forward * AttackSensorLength/10f);
                     }
                 PlayerAnim.Play("Run");
-                PlayerAnim["Run"].speed = 1;
+                PlayerAnim["Run"].speed = Constants.PLAYER_ANIM_SPEED.ANIM_RUN_SPEED;
                 break;
             case Constants.PLAYER_STATE.STATE_HURT:
 
@@ -182,7 +182,7 @@ using UnityEngine;
                 isHurting = true;
                 curStateUpdateDelegate = Update_Hurt;
                 PlayerAnim.Play("HardHurt");
-                PlayerAnim["HardHurt"].speed = 1;
+                PlayerAnim["HardHurt"].speed = Constants.PLAYER_ANIM_SPEED.ANIM_HURT_SPEED;
                 break;
             case Constants.PLAYER_STATE.STATE_COMBO_2:
 
@@ -193,7 +193,7 @@ using UnityEngine;
 
                 curStateUpdateDelegate = Update_Combo_2;
                 PlayerAnim.Play("combo2");
-                PlayerAnim["combo2"].speed = 2;
+                PlayerAnim["combo2"].speed = Constants.PLAYER_ANIM_SPEED.ANIM_COMBO2_SPEED;
 
                 CameraControllerFighLevel.instance.ZoomCamera();
                 GameManagerFightLevel.instance.SlowdownGameRunningSpeed();
@@ -206,7 +206,7 @@ using UnityEngine;
 
                 curStateUpdateDelegate = Update_Combo_3;
                 PlayerAnim.Play("combo3");
-                PlayerAnim["combo3"].speed = 2;
+                PlayerAnim["combo3"].speed = Constants.PLAYER_ANIM_SPEED.ANIM_COMBO3_SPEED;
 
                 CameraControllerFighLevel.instance.ZoomCamera();
                 GameManagerFightLevel.instance.SlowdownGameRunningSpeed();
@@ -232,7 +232,7 @@ using UnityEngine;
 
                 curStateUpdateDelegate = Update_Combo_4;
                 PlayerAnim.Play("combo4");
-                PlayerAnim["combo4"].speed = 2;
+                PlayerAnim["combo4"].speed = Constants.PLAYER_ANIM_SPEED.ANIM_COMBO4_SPEED;
 
                 CameraControllerFighLevel.instance.ZoomCamera();
                 GameManagerFightLevel.instance.SlowdownGameRunningSpeed();
@@ -245,7 +245,7 @@ using UnityEngine;
 
                 curStateUpdateDelegate = Update_Combo_5;
                 PlayerAnim.Play("combo5");
-                PlayerAnim["combo5"].speed = 2;
+                PlayerAnim["combo5"].speed = Constants.PLAYER_ANIM_SPEED.ANIM_COMBO5_SPEED;
 
                 CameraControllerFighLevel.instance.ZoomCamera();
                 GameManagerFightLevel.instance.SlowdownGameRunningSpeed();
@@ -258,7 +258,7 @@ using UnityEngine;
 
                 curStateUpdateDelegate = Update_Combo_6;
                 PlayerAnim.Play("combo6");
-                PlayerAnim["combo6"].speed = 2;
+                PlayerAnim["combo6"].speed = Constants.PLAYER_ANIM_SPEED.ANIM_COMBO6_SPEED;
 
                 CameraControllerFighLevel.instance.ZoomCamera();
                 GameManagerFightLevel.instance.SlowdownGameRunningSpeed();
@@ -273,7 +273,7 @@ using UnityEngine;
                 curStateUpdateDelegate = Update_Wait_Penalty;
                 // A missed dash ends in a punch at nothing, and the miss text is shown.
                 PlayerAnim.Play("punch");
-                PlayerAnim["punch"].speed = 2;
+                PlayerAnim["punch"].speed = Constants.PLAYER_ANIM_SPEED.ANIM_WAIT_PENALTY_SPEED;
                 MissTextScript.instance.ActiveText();
                 break;
             case Constants.PLAYER_STATE.STATE_MARKER_REACHED :
@@ -281,13 +281,13 @@ using UnityEngine;
                 penaltyTimer = 0;
                 curStateUpdateDelegate = Update_Marker_Reached;
                 PlayerAnim.Play("Idle");
-                PlayerAnim["Idle"].speed = 1;
+                PlayerAnim["Idle"].speed = Constants.PLAYER_ANIM_SPEED.ANIM_MARKER_REACHED_SPEED;
                 break;
 
             case Constants.PLAYER_STATE.STATE_GAME_OVER_RUN:
                 curStateUpdateDelegate = Update_Game_Over_Run;
                 PlayerAnim.Play("Run");
-                PlayerAnim["Run"].speed = 1;
+                PlayerAnim["Run"].speed = Constants.PLAYER_ANIM_SPEED.ANIM_GAME_OVER_RUN_SPEED;
                 break;
             
         }
@@ -654,7 +654,7 @@ using UnityEngine;
 		float normalTime = PlayerAnim["punch"].normalizedTime;
         
 		// The penalty ends after 1 second or at 80 % of the punch clip, whichever comes first.
-		if(penaltyTimer > 1 || normalTime >= .8f){
+		if(penaltyTimer > Constants.PLAYER_PENALITY_TIME || normalTime >= .8f){
 			ChangeState(Constants.PLAYER_STATE.STATE_IDLE);
 		}
 	}
@@ -808,8 +808,8 @@ using UnityEngine;
 
         // reset the health
         // if we want it super hard
-        health = 1000000.0f;
-        damage = 5.0f;
+        health = Constants.PLAYER_HEALTH_GENERAL;
+        damage = Constants.PLAYER_DAMAGE_GENERAL;
 
         playerAttackRange = new Constants.PLAYER_ATTACK_RANGE ();
 
@@ -961,7 +961,7 @@ using UnityEngine;
         Ray ray = new Ray(this.transform.TransformPoint(Vector3.up * AttackSensorHeight), this.transform.forward * sensorLength);
         // The mask 1 << 15 (32768) limits the raycast to physics layer 15. Each hit collider is
         // expected to carry EnemyThrowCollisionCheck.
-        LayerMask EnemyDetectionLayerMask = 1 << 15;
+        LayerMask EnemyDetectionLayerMask = 1 << Constants.LAYER_ENEMY3;
 
         hitInfoList = Physics.RaycastAll(ray, sensorLength, EnemyDetectionLayerMask);
         if (hitInfoList != null) {
@@ -1031,7 +1031,7 @@ using UnityEngine;
 
         // ray detection
         RaycastHit[] hitInfoList;
-        LayerMask EnemyDetectionLayerMask = 1 << 15;
+        LayerMask EnemyDetectionLayerMask = 1 << Constants.LAYER_ENEMY3;
 
         // 檢測在player正前方是否有敵人
         // note : in Attack Mode, we can determine by player flag "dir"
